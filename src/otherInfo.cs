@@ -1,0 +1,107 @@
+using UnityEngine;
+using System.Xml;
+using System.Collections.Generic;
+
+public class otherInfo : MonoBehaviour
+{
+    public static Dictionary<string, Dictionary<string, string>> langhuageDire = new Dictionary<string, Dictionary<string, string>>();
+
+    public static otherInfo instance;
+
+    void Awake()
+    {
+        instance = this;
+        if (langhuageDire.Count == 0)
+        {
+            newRead();
+        }
+    }
+
+    public static string getInfo(int gameID)
+    {
+        string country = string.Empty;
+        SystemLanguage language = Application.systemLanguage;
+        if (language == SystemLanguage.Chinese || language == SystemLanguage.ChineseSimplified || language == SystemLanguage.ChineseTraditional)
+        {
+            country = "中国";
+        }
+        else if (language == SystemLanguage.Japanese)
+        {
+            country = "日本";
+        }
+        else
+        {
+            country = "USA";
+        }
+
+        if (!langhuageDire.ContainsKey(string.Empty + gameID))
+        {
+            print("当前EXCEl里没有该游戏提示，请添加GameID--" + gameID);
+            return string.Empty;
+        }
+        if (!langhuageDire[string.Empty + gameID].ContainsKey(country))
+        {
+            print("当前EXCEl里没有该国家提示，请添加Contury--" + country);
+            return string.Empty;
+        }
+
+        return langhuageDire[string.Empty + gameID][country];
+    }
+
+    void newRead()
+    {
+        XmlDocument document = new XmlDocument();
+        TextAsset txa = Resources.Load("Data/OtherInfo") as TextAsset;
+        document.LoadXml(txa.text);
+        XmlNodeList rolws = null;
+        foreach (XmlNode node in document.LastChild)
+        {
+            if (node.Attributes.Count > 0 && node.Attributes[0].Value == "Sheet1")
+            {
+                rolws = node.FirstChild.ChildNodes;
+            }
+        }
+        if (rolws != null)
+        {
+            int index = 0;
+            foreach (XmlNode node in rolws)
+            {
+                if (node.Name == "Row")
+                {
+                    index++;
+                    if (index == 1)
+                        continue;
+                    if (node.ChildNodes[0] != null && node.ChildNodes[0].ChildNodes[0] != null)
+                    {
+                        Dictionary<string, string> dc = new Dictionary<string, string>();
+                        string key1 = node.ChildNodes[0].ChildNodes[0].InnerText;
+                        string key2 = node.ChildNodes[1].ChildNodes[0].InnerText;
+                        string value = node.ChildNodes[2].ChildNodes[0].InnerText;
+
+                        dc.Add(key1, value);
+
+                        if (key1 == string.Empty)
+                            return;
+
+                        if (!langhuageDire.ContainsKey(key2))
+                        {
+                            langhuageDire.Add(key2, dc);
+                        }
+                        else
+                        {
+                            if (!langhuageDire[key2].ContainsKey(key1))
+                            {
+                                langhuageDire[key2].Add(key1, value);
+                            }
+                            else
+                            {
+                                langhuageDire[key2][key1] = value;
+                            }
+
+                        }
+                    }
+                }
+            }
+        }
+    }
+}
