@@ -76,8 +76,8 @@ public class GameManager : MonoBehaviour {
     void Start()
     {
         //读取广告
-        ADManager adManager = ADManager.Instance();
-        payManager = PayManager.Instance();
+        ADManager adManager = GetInstance<ADManager>.Instance();
+        payManager = GetInstance<PayManager>.Instance();
         //设置30帧
         Application.targetFrameRate = 30;
         // This object must survive scene loads because the static panel references, the timers and
@@ -537,7 +537,7 @@ public class GameManager : MonoBehaviour {
         {
             return;
         }
-        ADManager.Instance().showInter();
+        GetInstance<ADManager>.Instance().showInter();
     }
     IEnumerator requestNextAD()
     {
@@ -1021,7 +1021,7 @@ public class GameManager : MonoBehaviour {
         if (showUpdataCount == 2)
         {
             showUpdataCount = 0;
-            YunbuAD.Instance().PlayNorVideo("UPDATA_EVENT");
+            GetInstance<YunbuAD>.Instance().PlayNorVideo("UPDATA_EVENT");
         }
     }
     public void showSelep(int id, float time)
