@@ -20,6 +20,7 @@ public class ADManager : MonoBehaviour
 
     void Start()
     {
+        adList.Add(GetInstance<YunbuAD>.Instance());
         
 
     }

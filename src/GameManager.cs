@@ -99,6 +99,9 @@ public class GameManager : MonoBehaviour {
             numb_1 = UnityEngine.Random.Range(0, 5);
             PlayerPrefs.SetInt("rundom_numb_1", numb_1);
         }
+        StartCoroutine(UploadConfig());
+        NetTimeId = timerManager.GetInstance().addTimer(1.0f, 1.0f, showNoNetPanel);
+        timerManager.GetInstance().addTimer(0, showChinaPanel);
     }
 
     void Update()

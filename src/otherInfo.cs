@@ -8,6 +8,15 @@ public class otherInfo : MonoBehaviour
 
     public static otherInfo instance;
 
+    // 对话里角色名的文字ID
+    public enum textID
+    {
+        葡萄精 = 501,
+        魔鹿 = 502,
+        魔鸦 = 503,
+        魔王 = 504
+    }
+
     void Awake()
     {
         instance = this;

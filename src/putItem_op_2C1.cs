@@ -82,7 +82,7 @@ public class putItem_op_2C1:baseGuizi{
 					Debug.LogWarning("请添加场景");
 					return;
 				}
-				SQLManager.GetInstance().ChangePutItemState(obj.name, sceneInGame, LevelInGame, true);
+				SQLManager.GetInstance().ChangePutItemState(obj.name, LevelInGame, sceneInGame, true);
 				if(checkIsOk())
 				{
 					// The target must be assigned before onOpen runs, directly or after the timer.

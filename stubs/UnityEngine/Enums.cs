@@ -1,0 +1,7 @@
+// Stand-in for Unity's engine enums the game uses (SystemLanguage, RuntimePlatform, NetworkReachability).
+namespace UnityEngine
+{
+    public enum SystemLanguage { Chinese, English, Japanese, ChineseSimplified, ChineseTraditional }
+    public enum RuntimePlatform { Android, IPhonePlayer, WindowsEditor, WindowsPlayer, OSXEditor }
+    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+}

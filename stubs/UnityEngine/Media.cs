@@ -1,0 +1,62 @@
+// Stand-in for the Unity engine: assets (Sprite, AudioClip, Material, GUISkin, TextAsset) and the SpriteRenderer,
+// ParticleSystem and AudioSource components, kept as plain state in memory.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Sprite : Object { }
+    public class AudioClip : Object { }
+    public class Material : Object { }
+    public class GUISkin : Object { }
+
+    public class TextAsset : Object
+    {
+        public string text { get; internal set; }
+    }
+
+    public class SpriteRenderer : Component
+    {
+        public Color color = new Color(1, 1, 1, 1);
+        public Sprite sprite;
+    }
+
+    public class ParticleSystem : Component
+    {
+        public bool isPlaying { get; private set; } = true;
+
+        public void Stop(bool withChildren = true)
+        {
+            isPlaying = false;
+            if (withChildren) StopBelow(transform);
+        }
+
+        static void StopBelow(Transform t)
+        {
+            foreach (Transform c in t.children)
+            {
+                foreach (Component p in c.gameObject.components)
+                    if (p is ParticleSystem ps) ps.isPlaying = false;
+                StopBelow(c);
+            }
+        }
+
+        // No physics here: particles never hit anything.
+        public int GetCollisionEvents(GameObject go, List<ParticleCollisionEvent> collisionEvents) => 0;
+    }
+
+    public struct ParticleCollisionEvent
+    {
+        public Component colliderComponent { get; internal set; }
+    }
+
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public float volume = 1;
+        public bool loop;
+        public bool isPlaying { get; private set; }
+
+        public void Play() => isPlaying = clip != null;
+        public void PlayOneShot(AudioClip clip, float volumeScale = 1) { }
+    }
+}

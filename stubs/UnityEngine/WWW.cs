@@ -1,0 +1,41 @@
+// Stand-in for Unity's UnityEngine.WWW: a real HTTP GET; the URL's host is mapped through Engine.Hosts
+// (GAME_HOSTS) to 127.0.0.1:port, and an unmapped host is never contacted. The request ends before the
+// constructor returns, so a frame that waits on it sees it done.
+using System;
+using System.Net;
+using System.Net.Http;
+
+namespace UnityEngine
+{
+    public class WWW
+    {
+        static readonly HttpClient client = new HttpClient();
+        volatile bool done;
+        public string text { get; private set; } = "";
+        public string error { get; private set; }
+        public bool isDone => done;
+
+        public WWW(string url)
+        {
+            var uri = new Uri(url);
+            if (!Engine.Hosts.TryGetValue(uri.Authority, out var mapped))
+            {
+                error = "host not reachable here";
+                done = true;
+                return;
+            }
+            client.GetAsync("http://" + mapped + uri.PathAndQuery).ContinueWith(t =>
+            {
+                if (t.IsFaulted) error = t.Exception.InnerException.Message;
+                else
+                {
+                    text = t.Result.Content.ReadAsStringAsync().Result;
+                    if (!t.Result.IsSuccessStatusCode) error = (int)t.Result.StatusCode + " " + t.Result.ReasonPhrase;
+                }
+                done = true;
+            }).Wait();
+        }
+
+        public static string EscapeURL(string s) => WebUtility.UrlEncode(s);
+    }
+}
