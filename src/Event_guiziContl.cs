@@ -1,18 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 事件特写的容器：return 按钮回到上一个面板，完成后自动关闭（baseGuizi.aotoClose）也走这里。
+/// 事件特写的容器（在特写的上两层）：和柜子容器一样，return 按钮回到上一个面板，完成后自动关闭也走这里。
 /// </summary>
-public class Event_guiziContl : MonoBehaviour {
-	private Transform return_btn;
-
-	void Start () {
-		return_btn = transform.Find("return");
-		NewEventInterface.AddOnEvent(return_btn, Click, "onClick");
-	}
-
-	public void Click(Transform tr){
-		audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
-		PanelManager.GetInstance().lastPanel(true, false);
-	}
+public class Event_guiziContl : guiziContl {
 }
