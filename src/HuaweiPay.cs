@@ -20,7 +20,7 @@ public class HuaweiPay : PayBase
     public override void Buyproduct(string productName)
     {
         print("buy");
-        currentActivity.Call("Buyproduct", "100");
+        currentActivity.Call("Buyproduct", productName);
     }
     public override void OnBuy(string productName)
     {

@@ -21,11 +21,19 @@ public class NewEventInterface : MonoBehaviour
         {
             ev = target.gameObject.AddComponent(typeof(NewEventInterface)) as NewEventInterface;
         }
-        if (eventName == "ButtononClick" && !ev.callbacks.ContainsKey(eventName))
+        if (eventName == "ButtononClick")
         {
-            target.GetComponent<Button>().onClick.AddListener(() => ev.call("ButtononClick"));
+            // 按钮的监听可能被别处清掉（uiManager.deleImage），所以每次先去掉再挂上，只挂一个
+            Button button = target.GetComponent<Button>();
+            button.onClick.RemoveListener(ev.onButton);
+            button.onClick.AddListener(ev.onButton);
         }
         ev.callbacks[eventName] = cb;
+    }
+
+    void onButton()
+    {
+        call("ButtononClick");
     }
 
     void OnMouseUp()

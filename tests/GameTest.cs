@@ -16,11 +16,16 @@ public abstract class GameTest
     static readonly Assembly game = typeof(GameManager).Assembly;
     static readonly Dictionary<FieldInfo, object> initial = new Dictionary<FieldInfo, object>();
     static string hosts;
+    static readonly TextWriter stdout = Console.Out;
 
     protected GameTest()
     {
         ResetStatics();
+        Console.SetOut(stdout);
         Engine.Reset(Path.Combine(Path.GetTempPath(), "gametests", Guid.NewGuid().ToString("N")));
+        Engine.Language = SystemLanguage.ChineseSimplified;
+        Engine.Platform = RuntimePlatform.Android;
+        Engine.Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         if (hosts == null)
             hosts = GameServers.Start();
         foreach (string pair in hosts.Split(','))

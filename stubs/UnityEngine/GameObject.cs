@@ -39,6 +39,13 @@ namespace UnityEngine
         internal Component Attach(Type t)
         {
             var c = (Component)Activator.CreateInstance(t);
+            // As Unity's serializer: a serialized string or array left unset is "" or empty, never null.
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && f.GetValue(c) == null)
+                {
+                    if (f.FieldType == typeof(string)) f.SetValue(c, "");
+                    else if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+                }
             c.gameObject = this;
             c.bornFrame = Engine.frame;
             components.Add(c);

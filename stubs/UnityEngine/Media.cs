@@ -40,8 +40,13 @@ namespace UnityEngine
             }
         }
 
-        // No physics here: particles never hit anything.
-        public int GetCollisionEvents(GameObject go, List<ParticleCollisionEvent> collisionEvents) => 0;
+        // No physics here: a hit is sent as OnParticleCollision(other), and it is one event on other's collider.
+        public int GetCollisionEvents(GameObject go, List<ParticleCollisionEvent> collisionEvents)
+        {
+            collisionEvents.Clear();
+            collisionEvents.Add(new ParticleCollisionEvent { colliderComponent = go.transform });
+            return 1;
+        }
     }
 
     public struct ParticleCollisionEvent

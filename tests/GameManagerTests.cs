@@ -1,0 +1,495 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Jobs 12-18 (coins, hints, progress: GameManager) and the rules they rest on.
+public class GameManagerTests : GameTest
+{
+    const string Ui = "Canvas_ui/Root/", Bar = Ui + "uiPanel/", Gold = Bar + "mask/root/Button_Gold/Text", Home = Ui + "homePanel/root/";
+    const string Tip22 = "还不能跳过，请先完成前面的步骤";
+    static GameManager GM => GameManager.GetInstance();
+
+    // As the start does: title screen, then its Start button through loading into the game scene.
+    static void Play()
+    {
+        Engine.LoadScene("home"); Engine.Run(1.5f);
+        Engine.Click(Home + "start_btn"); Engine.Run(1.5f);
+    }
+
+    static int Count(string parent, string name)
+    {
+        Transform r = Find(parent).transform;
+        return Enumerable.Range(0, r.childCount).Count(i => r.GetChild(i).name == name);
+    }
+
+    [Fact] // job 12
+    public void HelpButtonOpensHelpPanel_AndTheReqHelp12And11Variants()
+    {
+        Play();
+        Engine.Click(Bar + "Button_help");
+        Assert.NotNull(Find(Ui + "helpPanel(Clone)"));
+        GameManager.cur_level = 2;
+        PlayerPrefs.SetInt("goldCount", 3);
+        GM.reqHelp12();
+        Assert.NotNull(Find(Ui + "storePanel(Clone)"));
+        Assert.Null(Find(Bar + "FirstPayPanel(Clone)"));
+        PlayerPrefs.SetInt("goldCount", 20); PlayerPrefs.SetInt("allTip", 1);
+        GM.reqHelp11();
+        Assert.Equal("X15", TextOf(Gold));
+        Assert.Equal(1, PlayerPrefs.GetInt("Tips1_2", 0));
+    }
+
+    [Theory] // rule: help's order - owned, 5 coins, first pay, store
+    [InlineData(1, 20, 0, "helpPanel(Clone)", 20)]
+    [InlineData(0, 20, 0, "helpPanel(Clone)", 15)]
+    [InlineData(0, 4, 0, "uiPanel/FirstPayPanel(Clone)", 4)]
+    [InlineData(0, 4, 1, "storePanel(Clone)", 4)]
+    public void HelpOrder(int allTip, int gold, int firstPay, string opened, int goldAfter)
+    {
+        PlayerPrefs.SetInt("allTip", allTip); PlayerPrefs.SetInt("goldCount", gold); PlayerPrefs.SetInt("firstPay", firstPay);
+        Play();
+        GameManager.cur_level = 2;
+        Engine.Click(Bar + "Button_help");
+        Assert.NotNull(Find(Ui + opened));
+        Assert.Equal("X" + goldAfter, TextOf(Gold));
+        Assert.Equal(goldAfter != gold, PlayerPrefs.GetInt("Tips1_2", 0) == 1);
+    }
+
+    [Fact] // rule: coin and tip defaults - 20 coins, 2 tips, level 1's first hint owned
+    public void Defaults()
+    {
+        Engine.LoadScene("home"); Engine.Run(1.5f);
+        Assert.Equal("20", TextOf(Home + "Gold/Text"));
+        Engine.Click(Home + "start_btn"); Engine.Run(1.5f);
+        Assert.Equal("X20", TextOf(Gold));
+        Assert.Equal("2", TextOf(Bar + "Button_help/Text"));
+        PlayerPrefs.SetInt("goldCount", 0);
+        GM.reqHelp12();
+        Assert.NotNull(Find(Ui + "helpPanel(Clone)"));
+        Assert.Null(Find(Ui + "storePanel(Clone)"));
+        Assert.Equal(-1, PlayerPrefs.GetInt("Tips1_1", -1));
+        PlayerPrefs.DeleteKey("goldCount");
+        GM.setGoldCount(-5); GM.ChangeTipsCount(-1);
+        Assert.Equal("X15", TextOf(Gold));
+        Assert.Equal("1", TextOf(Bar + "Button_help/Text"));
+    }
+
+    [Fact] // job 13
+    public void GoldAndTipChanges_RefreshLabelsAndRaiseEvents()
+    {
+        Engine.LoadScene("home"); Engine.Run(1.5f);
+        GM.setGoldCount(30);
+        Assert.Equal("50", TextOf(Home + "Gold/Text"));
+        Engine.Click(Home + "start_btn"); Engine.Run(1.5f);
+        GM.showStore();
+        GM.setGoldCount(-10); GM.ChangeTipsCount(3);
+        Assert.Equal(40, GM.getGoldCount()); Assert.Equal(5, GM.getTipsCount());
+        Assert.Equal("X40", TextOf(Gold));
+        Assert.Equal("X 40", TextOf(Ui + "storePanel(Clone)/myGold"));
+        Assert.Equal("5", TextOf(Bar + "Button_help/Text"));
+        Assert.Equal("X 5", TextOf(Ui + "storePanel(Clone)/myTips"));
+    }
+
+    [Fact] // job 14
+    public void HintPages_75OnLevel1_OpenedAndBoughtCounted()
+    {
+        PlayerPrefs.SetInt("PageOpOver1_3", 1); PlayerPrefs.SetInt("Tips5_1", 1);
+        Play();
+        Assert.Equal(75, GM.hasOverPage.Count);
+        Assert.Equal(new[] { 2 }, Enumerable.Range(0, 75).Where(i => GM.hasOverPage[i]));
+        Assert.Equal(new List<int> { 5 }, GM.buyPageCount);
+        Assert.Equal("1", TextOf(Bar + "Button_buyhelp/Text"));
+        PlayerPrefs.SetInt("allTip", 1);
+        GM.SetbuyPageCount();
+        Assert.Equal("75", TextOf(Bar + "Button_buyhelp/Text"));
+    }
+
+    [Fact] // job 15: loadLevel
+    public void LoadLevel_SavesTheLevel_AndMarksPassOverPastMaxLevel()
+    {
+        Engine.LoadScene("home"); Engine.Run(1.5f);
+        GM.loadLevel(1);
+        Assert.Equal(0, GM.GetIsPassOver());
+        GM.loadLevel(2);
+        Engine.Step();
+        Assert.NotNull(Find("loading"));
+        Assert.Equal(2, PlayerPrefs.GetInt("curLevel", 0));
+        Assert.Equal(1, PlayerPrefs.GetInt("IsPassOver", 0));
+        Engine.Run(1.5f);
+        Assert.NotNull(Find("Canvas_scene/PanelRoot/scene27"));
+    }
+
+    [Fact] // job 15: passLevel
+    public void PassLevel_UnlocksTheNextLevel_AndLoadsTheGivenOne()
+    {
+        Play();
+        GameManager.passLevel(3);
+        Engine.Step();
+        Assert.NotNull(Find("loading"));
+        Assert.Equal(1, PlayerPrefs.GetInt("levelUnlock2", 0));
+        Assert.Equal(0, PlayerPrefs.GetInt("levelUnlock3", 0));
+        Assert.Equal(3, PlayerPrefs.GetInt("curLevel", 0));
+    }
+
+    [Fact] // job 15: passLevel_sly3
+    public void PassLevelSly3_UnlocksAndGoesThroughPassloading()
+    {
+        Play();
+        GameManager.passLevel_sly3(5);
+        Engine.Step();
+        Assert.NotNull(Find("loading"));
+        Assert.Equal(1, PlayerPrefs.GetInt("levelUnlock2", 0));
+        Engine.Run(1.5f);
+        Assert.NotNull(Find("Canvas_scene/PanelRoot/scene27"));
+        Assert.Equal(1, GameManager.cur_level);
+    }
+
+    [Fact] // job 15: goHome (settings' home button)
+    public void GoHome_FromSettings_LoadsTheTitleScreen()
+    {
+        Play();
+        Engine.Run(11);
+        Engine.Click(Bar + "Button_setting");
+        Engine.Click(Bar + "setingPanel(Clone)/root/goHomeBtn");
+        Assert.Equal(122, GameManager.cur_level);
+        Engine.Run(1.5f);
+        Assert.NotNull(Find(Ui + "homePanel"));
+    }
+
+    [Fact] // job 15: clear
+    public void Clear_MovesCurPassLevelOneLevelAtATime()
+    {
+        GameManager.cur_level = 1; GM.clear();
+        GameManager.cur_level = 3; GM.clear();
+        Assert.Equal(1, PlayerPrefs.GetInt("curPassLevel", 0));
+        GameManager.cur_level = 2; GM.clear();
+        Assert.Equal(2, PlayerPrefs.GetInt("curPassLevel", 0));
+    }
+
+    [Fact] // job 15: UnlockLevel/GetLevelState
+    public void UnlockLevel_SetsTheLevelState()
+    {
+        Assert.Equal(0, GameManager.GetLevelState(4));
+        GameManager.UnlockLevel(4);
+        Assert.Equal(1, GameManager.GetLevelState(4));
+        Assert.Equal(0, GameManager.GetLevelState(5));
+    }
+
+    [Fact] // job 15: Set/GetPassLevel
+    public void SetPassLevel_MarksOnlyThatLevel()
+    {
+        Assert.False(GameManager.GetPassLevel(2));
+        GameManager.SetPassLevel(2);
+        Assert.True(GameManager.GetPassLevel(2));
+        Assert.False(GameManager.GetPassLevel(3));
+    }
+
+    [Fact] // job 15: Set/GetCurScene(TX)
+    public void SavedSceneAndView_AreShownOnEnteringTheLevel()
+    {
+        Play();
+        GM.SetCurScene(5); GM.SetCurSceneTX("Event_g1_chuanzhanrj");
+        PlayerPrefs.SetInt("rundom_numb", 2);
+        GM.loadLevel(1); Engine.Run(1.5f);
+        Assert.NotNull(Find("Canvas_scene/PanelRoot/scene5"));
+        Assert.NotNull(Find("Canvas_scene/PanelRoot/Event_g1_chuanzhanrj_2"));
+        Assert.Equal("Event_g1_chuanzhanrj", PlayerPrefs.GetString("curSceneTX_1"));
+    }
+
+    [Fact] // job 15: steps
+    public void Steps_DefaultOne_KeptPerAvatar()
+    {
+        GameManager.SetStep(3, 2);
+        Assert.Equal(3, GameManager.GetStep(2));
+        Assert.Equal(1, GameManager.GetStep(1));
+    }
+
+    [Fact] // job 15: events
+    public void Events_SetThenAllDeleted()
+    {
+        GM.setEventIsOk("p1_7_血迹"); GM.setEventIsOk("s3_door");
+        Assert.True(GM.GetEventIsOk("p1_7_血迹"));
+        Assert.False(GM.GetEventIsOk("s4_door"));
+        GM.deleAllEvent();
+        Assert.False(GM.GetEventIsOk("p1_7_血迹"));
+        Assert.False(GM.GetEventIsOk("s3_door"));
+        Assert.Equal("", PlayerPrefs.GetString("allEvent"));
+    }
+
+    [Fact] // job 15: GetPJState/SetPJState
+    public void PJState_SetOnce()
+    {
+        Assert.False(GameManager.GetPJState());
+        GameManager.SetPJState();
+        Assert.True(GameManager.GetPJState());
+    }
+
+    [Fact] // job 15: CanShowFirstTip
+    public void CanShowFirstTip_NeedsVideoAndRating()
+    {
+        GameManager.SetPJState();
+        Assert.False(GameManager.CanShowFirstTip());
+        PlayerPrefs.SetInt("lookVedio", 1);
+        Assert.True(GameManager.CanShowFirstTip());
+    }
+
+    [Fact] // job 16: showMessage
+    public void ShowMessage_ShowsTitleAndText_OkCloses()
+    {
+        Play();
+        GM.showMessage("提示", "你好");
+        Assert.Equal("提示", TextOf(Ui + "messageBox(Clone)/root/message1"));
+        Assert.Equal("你好", TextOf(Ui + "messageBox(Clone)/root/message"));
+        Engine.Click(Ui + "messageBox(Clone)/root/ok"); Engine.Run(0.5f);
+        Assert.Null(Find(Ui + "messageBox(Clone)"));
+    }
+
+    [Fact] // rule: one message at a time
+    public void OneMessageAtATime()
+    {
+        Play();
+        Engine.Click(Bar + "Button_buyhelp");
+        GM.showMessage("b", "second");
+        GM.showMessageHaveCB("c", "third", "ok", null);
+        Assert.Equal(1, Count("Canvas_ui/Root", "messageBox(Clone)"));
+        Assert.Equal("你没有查看过的攻略！", TextOf(Ui + "messageBox(Clone)/root/message"));
+        Assert.Null(Find(Ui + "messageBoxHaveCB(Clone)"));
+        Engine.Click(Ui + "messageBox(Clone)/root/ok"); Engine.Run(0.5f);
+        GM.showMessage("b", "second");
+        Assert.Equal("second", TextOf(Ui + "messageBox(Clone)/root/message"));
+    }
+
+    [Fact] // job 16: showMessageHaveCB
+    public void MessageWithCallback_OkRunsIt_CloseDoesNot()
+    {
+        Play();
+        int ran = 0;
+        GM.showMessageHaveCB("提示", "跳过？", "取消", () => ran++);
+        Assert.Equal("取消", TextOf(Ui + "messageBoxHaveCB(Clone)/root/close/Text"));
+        Engine.Click(Ui + "messageBoxHaveCB(Clone)/root/ok"); Engine.Run(0.5f);
+        Assert.Equal(1, ran);
+        Assert.Null(Find(Ui + "messageBoxHaveCB(Clone)"));
+        GM.showMessageHaveCB("提示", "跳过？", "取消", () => ran++);
+        Engine.Click(Ui + "messageBoxHaveCB(Clone)/root/close"); Engine.Run(0.5f);
+        Assert.Equal(1, ran);
+    }
+
+    [Fact] // job 16: showWaiting/closeWaiting
+    public void Waiting_ClosesItselfAfter10s_OrOnCloseWaiting()
+    {
+        Play();
+        GM.showWaiting(30);
+        Engine.Run(9.9f);
+        Assert.NotNull(Find(Ui + "waiting(Clone)"));
+        Engine.Run(0.2f);
+        Assert.Null(Find(Ui + "waiting(Clone)"));
+        GM.showWaiting(30); GM.showWaiting(30); Engine.Step();
+        Assert.Equal(1, Count("Canvas_ui/Root", "waiting(Clone)"));
+        GM.closeWaiting(); Engine.Step();
+        Assert.Null(Find(Ui + "waiting(Clone)"));
+    }
+
+    [Fact] // job 16: showStore (settings' store button)
+    public void ShowStore_FromSettings()
+    {
+        Play();
+        Engine.Run(11);
+        Engine.Click(Bar + "Button_setting");
+        Engine.Click(Bar + "setingPanel(Clone)/root/storeBtn");
+        Assert.Equal("X 20", TextOf(Ui + "storePanel(Clone)/myGold"));
+        Assert.Null(Find(Bar + "setingPanel(Clone)"));
+    }
+
+    [Fact] // job 16: showSDPanel (as PayManager.payFail calls it)
+    public void ShowSDPanel_OpensTheAdPanel()
+    {
+        Play();
+        GM.showSDPanel();
+        Assert.NotNull(Find(Ui + "ADPanel(Clone)"));
+    }
+
+    [Fact] // job 16: showVoicePanel (settings' voice button)
+    public void ShowVoicePanel_FromSettings()
+    {
+        Play();
+        Engine.Run(11);
+        Engine.Click(Bar + "Button_setting");
+        Engine.Click(Bar + "setingPanel(Clone)/root/voiceBtn");
+        Assert.NotNull(Find(Ui + "voicePanel(Clone)"));
+    }
+
+    [Fact] // job 16: showBuyTip
+    public void ShowBuyTip_OffersTheGuide()
+    {
+        Play();
+        GM.showBuyTip();
+        Assert.Equal("被困住了吗？", TextOf(Ui + "BuyTip(Clone)/root/message1"));
+        Assert.Equal("购买", TextOf(Ui + "BuyTip(Clone)/root/ok/Text"));
+    }
+
+    [Fact] // rule: the buy-tip offer opens at most twice, one at a time, never once level 1 is bought
+    public void BuyTipLimit()
+    {
+        Play();
+        PlayerPrefs.SetInt("allTips1", 1);
+        GM.showBuyTip();
+        Assert.Null(Find(Ui + "BuyTip(Clone)"));
+        PlayerPrefs.DeleteKey("allTips1");
+        GM.showBuyTip(); GM.showBuyTip();
+        Assert.Equal(1, Count("Canvas_ui/Root", "BuyTip(Clone)"));
+        Engine.Click(Ui + "BuyTip(Clone)/root/close"); Engine.Run(0.5f);
+        GM.showBuyTip();
+        Assert.NotNull(Find(Ui + "BuyTip(Clone)"));
+        Engine.Click(Ui + "BuyTip(Clone)/root/close"); Engine.Run(0.5f);
+        GM.showBuyTip();
+        Assert.Null(Find(Ui + "BuyTip(Clone)"));
+    }
+
+    [Fact] // job 16: showFristPay
+    public void ShowFirstPay_OnlyWhileNotBought()
+    {
+        Play();
+        GM.showFristPay();
+        Assert.NotNull(Find(Bar + "FirstPayPanel(Clone)"));
+        PlayerPrefs.SetInt("firstPay", 1);
+        GM.showFristPay();
+        Assert.Equal(1, Count("Canvas_ui/Root/uiPanel", "FirstPayPanel(Clone)"));
+        Assert.Equal(1, GM.showCount_fristPayPanel);
+    }
+
+    [Fact] // job 16: showUpdataSJ
+    public void ShowUpdataSJ_ToastGoesAfter3s()
+    {
+        Play();
+        GM.showUpdataSJ();
+        Assert.NotNull(Find(Ui + "UpdataSJ(Clone)"));
+        Engine.Run(3.2f);
+        Assert.Null(Find(Ui + "UpdataSJ(Clone)"));
+    }
+
+    [Fact] // job 16: showSelep
+    public void ShowSleep_ThenTheTipAfterItsTime()
+    {
+        Play();
+        GM.showSelep(22, 2f);
+        Assert.NotNull(Find(Ui + "sleepPanel(Clone)"));
+        Engine.Run(1.9f);
+        Assert.Null(Find(Ui + "tipPanel(Clone)"));
+        Engine.Run(0.2f);
+        Assert.Equal(Tip22, TextOf(Ui + "tipPanel(Clone)/Text"));
+    }
+
+    [Fact] // job 16: showTip (both forms)
+    public void ShowTip_TapToClose_AndTimedWithCallback()
+    {
+        Play();
+        GM.showTip(22);
+        Assert.Equal(Tip22, TextOf(Ui + "tipPanel(Clone)/Text"));
+        Engine.Click(Ui + "tipPanel(Clone)");
+        Assert.Null(Find(Ui + "tipPanel(Clone)"));
+        bool over = false;
+        GM.showTip(22, 1f, () => over = true);
+        Assert.Equal(Tip22, TextOf(Ui + "tipPanel_new(Clone)/Text"));
+        Engine.Run(1.1f);
+        Assert.True(over);
+        Assert.Null(Find(Ui + "tipPanel_new(Clone)"));
+    }
+
+    [Fact] // job 16: showTalk
+    public void ShowTalk_TypesTheLine_PassRunsTheCallback()
+    {
+        Play();
+        int done = 0;
+        GM.showTalk(1, () => done++);
+        string talk = "Canvas_scene/PanelRoot/talkPanel(Clone)/";
+        Engine.Run(3);
+        Assert.Equal("我是葡萄精，这座房子里发生的事我都看在眼里。", TextOf(talk + "info/Text"));
+        Engine.Click(talk + "pass"); Engine.Run(0.5f);
+        Assert.Equal(1, done);
+        Assert.Null(Find(talk));
+    }
+
+    [Fact] // job 16: showSele
+    public void ShowSele_ListsFourChoices_AChoiceStartsItsTalk()
+    {
+        Play();
+        int chosen = 0;
+        GM.showSele(1, i => chosen = i);
+        string sele = "Canvas_scene/PanelRoot/selePanel(Clone)/info/";
+        Assert.Equal("1: 和葡萄精说话", TextOf(sele + "1/Text"));
+        Assert.Equal("4: 和魔王说话", TextOf(sele + "4/Text"));
+        Engine.Click(sele + "2");
+        Assert.Equal(2, chosen);
+        Assert.NotNull(Find("Canvas_scene/PanelRoot/talkPanel(Clone)"));
+        Assert.Null(Find("Canvas_scene/PanelRoot/selePanel(Clone)"));
+    }
+
+    [Fact] // job 16: showDead
+    public void ShowDead_CountsTheDeath_ReloadsScene1_ThenTalk6()
+    {
+        Play();
+        PlayerPrefs.SetInt("s16Position", 3);
+        GM.showDead();
+        Assert.NotNull(Find(Ui + "deadheiping(Clone)"));
+        Assert.Equal(1, PlayerPrefs.GetInt("deadTimer", 0));
+        Assert.Equal(0, PlayerPrefs.GetInt("s16Position", 0));
+        Engine.Run(2.1f);
+        Assert.NotNull(Find("Canvas_scene/PanelRoot/scene1"));
+        Assert.Null(Find("Canvas_scene/PanelRoot/talkPanel(Clone)"));
+        Engine.Run(2);
+        Assert.NotNull(Find("Canvas_scene/PanelRoot/talkPanel(Clone)"));
+    }
+
+    [Fact] // job 17
+    public void AdTimer_ShowsAnInterstitialEvery240s_UntilTheLevelIsLeft()
+    {
+        Play();
+        GM.upDataADTime();
+        Engine.Run(239.5f);
+        Assert.Null(Find(Ui + "NowShowADPanel(Clone)"));
+        Engine.Run(0.6f);
+        Assert.NotNull(Find(Ui + "NowShowADPanel(Clone)"));
+        Engine.Click(Ui + "NowShowADPanel(Clone)/root/goOnGameBtn");
+        GM.levelGameScene();
+        Engine.Run(241);
+        Assert.Null(Find(Ui + "NowShowADPanel(Clone)"));
+    }
+
+    [Fact] // job 18
+    public void Launch_RollsVariantsOnce_ReadsTheUpdate_NoNetAndChinaPrompts()
+    {
+        Engine.Language = SystemLanguage.ChineseSimplified;
+        PlayerPrefs.SetInt("rundom_numb", 3);
+        Engine.LoadScene("home"); Engine.Run(0.2f);
+        Assert.Equal(3, PlayerPrefs.GetInt("rundom_numb"));
+        Assert.InRange(PlayerPrefs.GetInt("rundom_numb_1", -1), 0, 4);
+        Assert.Equal("http://203.0.113.10/android_updata/625.apk", GameManager.updata_apkURL);
+        Assert.NotNull(Find(Ui + "gotoChina(Clone)"));
+        Assert.Equal(1, PlayerPrefs.GetInt("isInChina", 0));
+        Assert.Null(Find(Ui + "NoNetPanel(Clone)"));
+        Engine.Reachability = NetworkReachability.NotReachable;
+        Engine.Run(1.1f);
+        Assert.NotNull(Find(Ui + "NoNetPanel(Clone)"));
+    }
+
+    [Fact] // rule: timer ids are never 0 and each callback gets its own; one-shots fire once, repeats until cancelled
+    public void TimerIdsAndCancelling()
+    {
+        var got = new List<string>();
+        timerManager tm = timerManager.GetInstance();
+        int a = tm.addTimer(0.5f, (id, o) => got.Add(id + ":" + o), "a");
+        int b = tm.addTimer(0.5f, (id, o) => got.Add(id + ":" + o), "b");
+        int c = tm.addTimer(0.5f, (id, o) => got.Add("c"));
+        int r = tm.addTimer(1f, 1f, (id, o) => got.Add("r" + id));
+        tm.cancelTimer(c);
+        Engine.Run(3.5f);
+        Assert.DoesNotContain(0, new[] { a, b, c, r });
+        Assert.Equal(4, new[] { a, b, c, r }.Distinct().Count());
+        Assert.Equal(new[] { a + ":a", b + ":b", "r" + r, "r" + r, "r" + r }, got);
+        tm.cancelTimer(r);
+        Engine.Run(2);
+        Assert.Equal(5, got.Count);
+    }
+}
