@@ -33,7 +33,7 @@ public class BehaviourTests : GameTest
     {
         Put<change_color_g5>("g5", p =>
         {
-            p.Answerstr = "1"; p.Answerstr1 = ""; p.CallObjName = "";
+            p.Answerstr = "1";
             p.transform.Find("dianLiangRoot/3").gameObject.SetActive(false);
             p.transform.Find("dianLiangRoot/5").gameObject.SetActive(false);
         }, "btns/3", "btns/5");

@@ -137,7 +137,7 @@ public class DialogueTests : GameTest
         lockObj.transform.SetParent(Find("Canvas_scene/PanelRoot/scene27").transform, false);
         foreach (string n in new[] { "1/1", "1/2", "1/3", "1/4" }) lockObj.transform.Find(n);
         var op = (Change_picture_op)lockObj.AddComponent(typeof(Change_picture_op));
-        op.MAXImage = 4; op.start1 = 1; op.btnCount = 1; op.a1 = 4; op.CallObjName = ""; op.关闭后页会关闭的物体列表 = new GameObject[0];
+        op.MAXImage = 4; op.start1 = 1; op.btnCount = 1; op.a1 = 4;
         lockObj.SetActive(true);
         Engine.Step();
         lockObj.SetActive(false);

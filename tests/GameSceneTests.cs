@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -216,9 +215,6 @@ public class GameSceneTests : GameTest
         shelf.gameObject.SetActive(false);
         var two = (putItem_op_2C1)box.gameObject.AddComponent(typeof(putItem_op_2C1));
         var one = (putItem_op)shelf.gameObject.AddComponent(typeof(putItem_op));
-        foreach (baseGuizi p in new baseGuizi[] { two, one })
-            foreach (FieldInfo f in p.GetType().GetFields().Where(f => f.GetValue(p) == null))
-                f.SetValue(p, f.FieldType == typeof(string) ? "" : f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : null);
         two.useItem1 = "g1_chuizi"; two.useItem2 = "g1_tiegou"; two.CallObjName = one.CallObjName = R + "room";
         two.customPath = one.customPath = true;
         one.useItems = "g1_chuizi";

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -23,9 +22,6 @@ public class PurchaseAdTests : GameTest
         done.SetActive(false);
         done.transform.SetParent(room.transform, false);
         var puzzle = (baseGuizi)game.AddComponent(typeof(baseGuizi));
-        foreach (FieldInfo f in typeof(baseGuizi).GetFields().Where(f => f.FieldType == typeof(string)))
-            f.SetValue(puzzle, "");
-        puzzle.关闭后页会关闭的物体列表 = new GameObject[0];
         puzzle.xiaoGameIdKey = "g1_s23";
         puzzle.完成后要打开的OBJ = done;
         room.SetActive(true);

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -11,7 +10,7 @@ public class PuzzleTests : GameTest
     const string Bag = "Canvas_ui/Root/uiPanel/itemRoot/root/Viewport/root/";
     static SQLManager Sql => SQLManager.GetInstance();
 
-    // Room scene5 (scenePanel_common) shown by the game; the puzzle on a child, inspector fields as Unity serializes them, an inactive object to open.
+    // Room scene5 (scenePanel_common) shown by the game; the puzzle on a child with its inspector fields, an inactive object to open.
     static T Place<T>(Action<T> set, Transform room = null) where T : baseGuizi
     {
         if (room == null)
@@ -28,9 +27,6 @@ public class PuzzleTests : GameTest
         go.SetActive(false);
         go.transform.SetParent(room, false);
         var p = (T)go.AddComponent(typeof(T));
-        foreach (FieldInfo f in typeof(T).GetFields().Where(f => f.GetValue(p) == null))
-            if (f.FieldType == typeof(string)) f.SetValue(p, "");
-            else if (f.FieldType.IsArray) f.SetValue(p, Array.CreateInstance(f.FieldType.GetElementType(), 0));
         p.完成后要打开的OBJ = room.Find(go.name + "open").gameObject;
         p.完成后要打开的OBJ.SetActive(false);
         set(p);
