@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 namespace DG.Tweening
 {
-    public enum Ease { Linear, InBack, OutBack, OutExpo }
+    public enum Ease { InBack, OutBack, OutExpo }
 
     public delegate void TweenCallback();
 

@@ -32,7 +32,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime => 1f / 30;
-        public static float time => (float)Engine.Now;
     }
 
     public static class Input

@@ -17,7 +17,6 @@ namespace UnityEngine
     public class SpriteRenderer : Component
     {
         public Color color = new Color(1, 1, 1, 1);
-        public Sprite sprite;
     }
 
     public class ParticleSystem : Component
