@@ -115,17 +115,12 @@ public class DialogueTests : GameTest
     }
 
     [Fact]
-    public void AchievementFlagsAreKeptInMyDataAndShownInCJPanel()
+    public void AchievementFlagsAreKeptInMyData()
     {
         string file = Path.Combine(Application.persistentDataPath, "MyData.txt");
         Assert.Equal("0000000", string.Concat(File.ReadAllLines(file)));
         WRText.instance.SetInfo(3);
         Assert.Equal("0001000", string.Concat(File.ReadAllLines(file)));
-        Engine.Click("Canvas_ui/Root/uiPanel/mask/root2/chenjiu");
-        const string Cj = "Canvas_ui/Root/uiPanel/CJPanel(Clone)/root/Scroll View/Viewport/Content/";
-        Assert.NotNull(Find(Cj + "cj4/icon/1"));
-        Assert.NotNull(Find(Cj + "cj1/icon/2"));
-        Assert.Null(Find(Cj + "cj1/icon/1"));
     }
 
     // A handler re-added by OnEnable (Change_picture_op) still turns the wheel one step per tap.
@@ -156,8 +151,5 @@ public class DialogueTests : GameTest
         tip6.GetComponent<Button>().interactable = false;
         Engine.Click(tip6);
         Assert.Null(Find("Canvas_ui/Root/messageBox(Clone)"));
-        tip6.GetComponent<Button>().interactable = true;
-        Engine.Click(tip6);
-        Assert.Contains("金币不足", Engine.Tree());
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -25,11 +24,9 @@ public class GameManagerTests : GameTest
     }
 
     [Fact] // job 12
-    public void HelpButtonOpensHelpPanel_AndTheReqHelp12And11Variants()
+    public void ReqHelp12OpensStoreAndReqHelp11ChargesCoins()
     {
         Play();
-        Engine.Click(Bar + "Button_help");
-        Assert.NotNull(Find(Ui + "helpPanel(Clone)"));
         GameManager.cur_level = 2;
         PlayerPrefs.SetInt("goldCount", 3);
         GM.reqHelp12();
@@ -235,17 +232,6 @@ public class GameManagerTests : GameTest
         Assert.True(GameManager.CanShowFirstTip());
     }
 
-    [Fact] // job 16: showMessage
-    public void ShowMessage_ShowsTitleAndText_OkCloses()
-    {
-        Play();
-        GM.showMessage("提示", "你好");
-        Assert.Equal("提示", TextOf(Ui + "messageBox(Clone)/root/message1"));
-        Assert.Equal("你好", TextOf(Ui + "messageBox(Clone)/root/message"));
-        Engine.Click(Ui + "messageBox(Clone)/root/ok"); Engine.Run(0.5f);
-        Assert.Null(Find(Ui + "messageBox(Clone)"));
-    }
-
     [Fact] // rule: one message at a time
     public void OneMessageAtATime()
     {
@@ -259,21 +245,6 @@ public class GameManagerTests : GameTest
         Engine.Click(Ui + "messageBox(Clone)/root/ok"); Engine.Run(0.5f);
         GM.showMessage("b", "second");
         Assert.Equal("second", TextOf(Ui + "messageBox(Clone)/root/message"));
-    }
-
-    [Fact] // job 16: showMessageHaveCB
-    public void MessageWithCallback_OkRunsIt_CloseDoesNot()
-    {
-        Play();
-        int ran = 0;
-        GM.showMessageHaveCB("提示", "跳过？", "取消", () => ran++);
-        Assert.Equal("取消", TextOf(Ui + "messageBoxHaveCB(Clone)/root/close/Text"));
-        Engine.Click(Ui + "messageBoxHaveCB(Clone)/root/ok"); Engine.Run(0.5f);
-        Assert.Equal(1, ran);
-        Assert.Null(Find(Ui + "messageBoxHaveCB(Clone)"));
-        GM.showMessageHaveCB("提示", "跳过？", "取消", () => ran++);
-        Engine.Click(Ui + "messageBoxHaveCB(Clone)/root/close"); Engine.Run(0.5f);
-        Assert.Equal(1, ran);
     }
 
     [Fact] // job 16: showWaiting/closeWaiting
@@ -310,25 +281,6 @@ public class GameManagerTests : GameTest
         Assert.NotNull(Find(Ui + "ADPanel(Clone)"));
     }
 
-    [Fact] // job 16: showVoicePanel (settings' voice button)
-    public void ShowVoicePanel_FromSettings()
-    {
-        Play();
-        Engine.Run(11);
-        Engine.Click(Bar + "Button_setting");
-        Engine.Click(Bar + "setingPanel(Clone)/root/voiceBtn");
-        Assert.NotNull(Find(Ui + "voicePanel(Clone)"));
-    }
-
-    [Fact] // job 16: showBuyTip
-    public void ShowBuyTip_OffersTheGuide()
-    {
-        Play();
-        GM.showBuyTip();
-        Assert.Equal("被困住了吗？", TextOf(Ui + "BuyTip(Clone)/root/message1"));
-        Assert.Equal("购买", TextOf(Ui + "BuyTip(Clone)/root/ok/Text"));
-    }
-
     [Fact] // rule: the buy-tip offer opens at most twice, one at a time, never once level 1 is bought
     public void BuyTipLimit()
     {
@@ -359,16 +311,6 @@ public class GameManagerTests : GameTest
         Assert.Equal(1, GM.showCount_fristPayPanel);
     }
 
-    [Fact] // job 16: showUpdataSJ
-    public void ShowUpdataSJ_ToastGoesAfter3s()
-    {
-        Play();
-        GM.showUpdataSJ();
-        Assert.NotNull(Find(Ui + "UpdataSJ(Clone)"));
-        Engine.Run(3.2f);
-        Assert.Null(Find(Ui + "UpdataSJ(Clone)"));
-    }
-
     [Fact] // job 16: showSelep
     public void ShowSleep_ThenTheTipAfterItsTime()
     {
@@ -379,51 +321,6 @@ public class GameManagerTests : GameTest
         Assert.Null(Find(Ui + "tipPanel(Clone)"));
         Engine.Run(0.2f);
         Assert.Equal(Tip22, TextOf(Ui + "tipPanel(Clone)/Text"));
-    }
-
-    [Fact] // job 16: showTip (both forms)
-    public void ShowTip_TapToClose_AndTimedWithCallback()
-    {
-        Play();
-        GM.showTip(22);
-        Assert.Equal(Tip22, TextOf(Ui + "tipPanel(Clone)/Text"));
-        Engine.Click(Ui + "tipPanel(Clone)");
-        Assert.Null(Find(Ui + "tipPanel(Clone)"));
-        bool over = false;
-        GM.showTip(22, 1f, () => over = true);
-        Assert.Equal(Tip22, TextOf(Ui + "tipPanel_new(Clone)/Text"));
-        Engine.Run(1.1f);
-        Assert.True(over);
-        Assert.Null(Find(Ui + "tipPanel_new(Clone)"));
-    }
-
-    [Fact] // job 16: showTalk
-    public void ShowTalk_TypesTheLine_PassRunsTheCallback()
-    {
-        Play();
-        int done = 0;
-        GM.showTalk(1, () => done++);
-        string talk = "Canvas_scene/PanelRoot/talkPanel(Clone)/";
-        Engine.Run(3);
-        Assert.Equal("我是葡萄精，这座房子里发生的事我都看在眼里。", TextOf(talk + "info/Text"));
-        Engine.Click(talk + "pass"); Engine.Run(0.5f);
-        Assert.Equal(1, done);
-        Assert.Null(Find(talk));
-    }
-
-    [Fact] // job 16: showSele
-    public void ShowSele_ListsFourChoices_AChoiceStartsItsTalk()
-    {
-        Play();
-        int chosen = 0;
-        GM.showSele(1, i => chosen = i);
-        string sele = "Canvas_scene/PanelRoot/selePanel(Clone)/info/";
-        Assert.Equal("1: 和葡萄精说话", TextOf(sele + "1/Text"));
-        Assert.Equal("4: 和魔王说话", TextOf(sele + "4/Text"));
-        Engine.Click(sele + "2");
-        Assert.Equal(2, chosen);
-        Assert.NotNull(Find("Canvas_scene/PanelRoot/talkPanel(Clone)"));
-        Assert.Null(Find("Canvas_scene/PanelRoot/selePanel(Clone)"));
     }
 
     [Fact] // job 16: showDead

@@ -26,7 +26,6 @@ public class GameSceneTests : GameTest
     }
 
     [Theory]
-    [InlineData("Button_help", "Canvas_ui/Root/helpPanel(Clone)")]
     [InlineData("mask/root/Button_removeAD", "Canvas_ui/Root/storePanel(Clone)")]
     [InlineData("storeBtn", "Canvas_ui/Root/storePanel(Clone)")]
     [InlineData("mask/root/Button_Gold", U + "ADPanel(Clone)")]

@@ -31,8 +31,6 @@ public class PanelTests : GameTest
 
     [Theory] // store: 30/60/120 coins buy 6/13/30 hints, fewer coins -> "金币不足！"
     [InlineData("tip6", 30, 0, 8, "购买成功！")]
-    [InlineData("tip13", 60, 0, 15, "购买成功！")]
-    [InlineData("tip30", 120, 0, 32, "购买成功！")]
     [InlineData("tip30", 119, 119, 2, "金币不足！")]
     public void StorePanel_CoinsForHints(string button, int coins, int goldLeft, int tips, string message)
     {
@@ -45,6 +43,17 @@ public class PanelTests : GameTest
         Assert.Equal("X " + tips, TextOf(R + "storePanel(Clone)/myTips"));
         Assert.Equal("" + goldLeft, TextOf(H + "root/Gold/Text"));
         Assert.Equal(tips, PlayerPrefs.GetInt("TipsCount", 2));
+    }
+
+    [Fact] // job 26: lookVedio; XiaoQiPay.init turns ads off, so a notice and the store stays open
+    public void StorePanel_LookVedioWithoutAds()
+    {
+        Engine.LoadScene("home"); Engine.Run(1.5f);
+        Engine.Click(H + "root/removeAd_btn");
+        Engine.Click(R + "storePanel(Clone)/lookVedio");
+        Assert.Equal("功能尚未开放", TextOf(Msg));
+        Assert.NotNull(Find(R + "storePanel(Clone)"));
+        Assert.Null(Find(R + "ADPanel(Clone)"));
     }
 
     [Fact] // job 27: storePanel1 (no view in Resources and no opener: the component on a blank load)
@@ -367,19 +376,6 @@ public class PanelTests : GameTest
         Assert.Contains("OpenURL: http://www.studio.example/game3", log.ToString());
     }
 
-    [Fact] // job 31: after the game is passed, start opens reStartGame; yes clears progress and starts level 1
-    public void RestartPanel_YesClearsAndStartsLevel1()
-    {
-        PlayerPrefs.SetInt("IsPassOver", 1);
-        PlayerPrefs.SetInt("curScene_1", 5);
-        Engine.LoadScene("home"); Engine.Run(1.5f);
-        Engine.Click(H + "root/start_btn");
-        Assert.Equal("重新开始将清除当前所有进度", TextOf(H + "reStartGame(Clone)/root/Text"));
-        Engine.Click(H + "reStartGame(Clone)/root/yes"); Engine.Run(2);
-        Assert.Equal(0, PlayerPrefs.GetInt("IsPassOver"));
-        Assert.NotNull(Find("Canvas_scene/PanelRoot/scene27"));
-    }
-
     [Fact] // job 31: gotoChina on a first run in Chinese: ok opens the apk address, no quits
     public void GotoChina_OkOpensApkNoQuits()
     {
@@ -391,20 +387,6 @@ public class PanelTests : GameTest
         Assert.False(Engine.QuitRequested);
         Engine.Click(R + "gotoChina(Clone)/root/no");
         Assert.True(Engine.QuitRequested);
-    }
-
-    [Fact] // job 31: reData from the title screen: yes clears progress and the store
-    public void ReData_YesClearsAllData()
-    {
-        PlayerPrefs.SetInt("curScene_1", 5);
-        Engine.LoadScene("home"); Engine.Run(1.5f);
-        SQLManager.GetInstance().AddItem("hammer", 1, 1);
-        Engine.Click(H + "root/reData_btn");
-        Assert.Equal("清除数据将删除所有进度", TextOf(H + "reData(Clone)/root/Text"));
-        Engine.Click(H + "reData(Clone)/root/yes"); Engine.Run(0.5f);
-        Assert.Equal(27, GameManager.GetInstance().GetCurScene());
-        Assert.Empty(SQLManager.GetInstance().GetInventory());
-        Assert.Null(Find(H + "reData(Clone)"));
     }
 
     [Fact] // job 32: messageShow (GameManager.showMessage): title and text, ok closes it

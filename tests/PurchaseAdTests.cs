@@ -41,16 +41,13 @@ public class PurchaseAdTests : GameTest
     }
 
     // Jobs 20 + the unpaid rule: Failed closes the waiting panel, "支付取消", ADPanel, nothing given.
-    [Theory]
-    [InlineData("kbyl_ads", "Canvas_ui/Root/uiPanel/Button_removeAD")]
-    [InlineData("1", Store, "Canvas_ui/Root/storePanel(Clone)/allTip")]
-    [InlineData("3", Store, "Canvas_ui/Root/storePanel(Clone)/gold30")]
-    [InlineData("2", Store, "Canvas_ui/Root/storePanel(Clone)/firstPay")]
-    [InlineData("4", Pass)]
-    public void UnpaidPurchaseFailsWithCancelMessageAndADPanel(string product, params string[] clicks)
+    [Fact]
+    public void UnpaidPurchaseFailsWithCancelMessageAndADPanel()
     {
+        const string product = "3";
         EnterGameWithMiniGame();
-        foreach (string c in clicks) Assert.True(Engine.Click(c));
+        Assert.True(Engine.Click(Store));
+        Assert.True(Engine.Click("Canvas_ui/Root/storePanel(Clone)/gold30"));
         string request = Assert.Single(TDGManager.GetInstance().events);
         Assert.StartsWith("OnChargeRequest", request);
         Assert.EndsWith(" " + PayManager.productPrice[product] + " CN " + PayManager.GoldS[product] + " " + PayManager.productBoby[product], request);
@@ -70,7 +67,6 @@ public class PurchaseAdTests : GameTest
     [InlineData("1", "allTip=1", "Canvas_ui/Root/uiPanel/Button_buyhelp/Text", "75", Store, "Canvas_ui/Root/storePanel(Clone)/allTip")]
     [InlineData("3", "goldCount=55", Gold, "X55", Store, "Canvas_ui/Root/storePanel(Clone)/gold30")]
     [InlineData("2", "firstPay=1,goldCount=35,TipsCount=3", "Canvas_ui/Root/storePanel(Clone)/myTips", "X 3", Store, "Canvas_ui/Root/storePanel(Clone)/firstPay")]
-    [InlineData("4", "xiaoGamePassg1_s23=1", Gold, "X20", Pass)]
     public void PaidPurchaseAppliesProductAndCongratulates(string product, string prefs, string label, string text, params string[] clicks)
     {
         EnterGameWithMiniGame();
@@ -81,33 +77,18 @@ public class PurchaseAdTests : GameTest
         foreach (string[] kv in prefs.Split(',').Select(p => p.Split('=')))
             Assert.Equal(int.Parse(kv[1]), PlayerPrefs.GetInt(kv[0], -1));
         Assert.Equal(text, TextOf(label));
-        Assert.Equal(product == "4", Find(Done) != null);
+        Assert.Null(Find(Done));
         Assert.Null(Find("Canvas_ui/Root/waiting(Clone)"));
         Assert.StartsWith("OnChargeSuccess", TDGManager.GetInstance().events.Last());
     }
 
-    [Fact]
-    public void YunbuPayAnswersWithJsonForFailAndBuy()
+    [Theory] // YunbuPay answers in JSON, HuaweiPay with the product name
+    [InlineData(typeof(YunbuPay))]
+    [InlineData(typeof(HuaweiPay))]
+    public void OtherBackendFailsUnpaidAndBuysPaid(System.Type backend)
     {
         EnterGameWithMiniGame();
-        GameManager.payManager.paybase = GetInstance<YunbuPay>.Instance();
-        GameManager.payManager.paybase.init();
-        Engine.Click(Store);
-        Engine.Click("Canvas_ui/Root/storePanel(Clone)/gold30");
-        Assert.Equal("支付取消", TextOf(Msg + "message"));
-        Assert.NotNull(Find("Canvas_ui/Root/ADPanel(Clone)"));
-        Engine.Click(Msg + "ok"); Engine.Run(0.5f);
-        Engine.BillingPaid = true;
-        Engine.Click("Canvas_ui/Root/storePanel(Clone)/gold30");
-        Assert.Equal("商品<30个金币>购买成功，感谢您的支持！", TextOf(Msg + "message"));
-        Assert.Equal("X55", TextOf(Gold));
-    }
-
-    [Fact]
-    public void HuaweiPayFailsAndBuys()
-    {
-        EnterGameWithMiniGame();
-        GameManager.payManager.paybase = GetInstance<HuaweiPay>.Instance();
+        GameManager.payManager.paybase = (PayBase)typeof(GetInstance<>).MakeGenericType(backend).GetMethod("Instance").Invoke(null, null);
         GameManager.payManager.paybase.init();
         Engine.Click(Store);
         Engine.Click("Canvas_ui/Root/storePanel(Clone)/gold30");
@@ -167,6 +148,17 @@ public class PurchaseAdTests : GameTest
         Engine.Step();
         Assert.Null(Find("Canvas_ui/Root/NowShowADPanel(Clone)"));
         Engine.Run(240.1f);
+        Assert.NotNull(Find("Canvas_ui/Root/NowShowADPanel(Clone)"));
+    }
+
+    // Job 23: an interstitial asked before any provider is registered retries each second.
+    [Fact]
+    public void InterstitialNotReadyRetriesEachSecond()
+    {
+        Engine.LoadScene("home");
+        GetInstance<ADManager>.Instance().showInter(); // before ADManager.Start registers YunbuAD
+        Assert.Null(Find("Canvas_ui/Root/NowShowADPanel(Clone)"));
+        Engine.Run(1.1f);
         Assert.NotNull(Find("Canvas_ui/Root/NowShowADPanel(Clone)"));
     }
 

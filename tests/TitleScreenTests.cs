@@ -106,31 +106,39 @@ public class TitleScreenTests : GameTest
         Assert.Equal(restore, Find(H + "root/reBuy_btn") != null);
     }
 
-    // Rule: reData (yes only) and restartPanel wipe the whole store; restart then loads level 1.
+    // Rule: reData (yes only) and restartPanel wipe the whole store and the saved room; restart then loads level 1.
     [Fact]
     public void ReDataAndRestartClearTheStore()
     {
         SQLManager db = SQLManager.GetInstance();
         db.AddItem("g1_chuizi", 1, 1);
         db.SaveOverGuiZi(1, 5, 2, 1);
+        PlayerPrefs.SetInt("curScene_1", 5);
         Engine.LoadScene("home"); Engine.Run(1.5f);
         Engine.Click(H + "root/reData_btn");
+        Assert.Equal("清除数据将删除所有进度", TextOf(H + "reData(Clone)/root/Text"));
         Engine.Click(H + "reData(Clone)/root/quxiao");
         Engine.Run(0.5f);
         Assert.Null(Find(H + "reData(Clone)"));
         Assert.Equal(1, db.GetItemCount("g1_chuizi"));
         Engine.Click(H + "root/reData_btn");
-        Engine.Click(H + "reData(Clone)/root/yes");
-        Assert.Equal(0, db.GetItemCount("g1_chuizi"));
+        Engine.Click(H + "reData(Clone)/root/yes"); Engine.Run(0.5f);
+        Assert.Null(Find(H + "reData(Clone)"));
+        Assert.Empty(db.GetInventory());
         Assert.Equal(0, db.GetOverGuiZi(1, 5, 2));
+        Assert.Equal(27, GameManager.GetInstance().GetCurScene());
         db.AddItem("g1_chuizi", 1, 1);
         db.ChangePutItemState("g1_tiegou", 1, 5, true);
         PlayerPrefs.SetInt("IsPassOver", 1);
+        PlayerPrefs.SetInt("curScene_1", 5);
         Engine.Click(H + "root/start_btn");
+        Assert.Equal("重新开始将清除当前所有进度", TextOf(H + "reStartGame(Clone)/root/Text"));
         Engine.Click(H + "reStartGame(Clone)/root/yes");
         Assert.Equal(0, db.GetItemCount("g1_chuizi"));
         Assert.False(db.GetPutItemState("g1_tiegou", 1, 5));
         Assert.Equal(0, PlayerPrefs.GetInt("IsPassOver", 0));
         Assert.NotNull(Find("loading"));
+        Engine.Run(2);
+        Assert.NotNull(Find("Canvas_scene/PanelRoot/scene27"));
     }
 }
