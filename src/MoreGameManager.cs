@@ -7,20 +7,12 @@ using System.Collections.Generic;
 /// </summary>
 public class MoreGameManager : MonoBehaviour
 {
-    private static MoreGameManager instance;
     public Dictionary<int, Sprite> iconInfo = new Dictionary<int, Sprite>();
     public Dictionary<string, string> urlList = new Dictionary<string, string>();
 
     public static MoreGameManager GetInstance()
     {
-        if (instance == null)
-        {
-            GameObject temp = new GameObject();
-            temp.name = "MoreGameManager";
-            DontDestroyOnLoad(temp);
-            instance = temp.AddComponent(typeof(MoreGameManager)) as MoreGameManager;
-        }
-        return instance;
+        return GetInstance<MoreGameManager>.Instance();
     }
 
     void Start()

@@ -7,21 +7,13 @@ using System.Collections.Generic;
 /// </summary>
 public class PanelManager : MonoBehaviour
 {
-    private static PanelManager instance;
     private List<GameObject> panelList = new List<GameObject>();
     // 按名字记录 Load 出来的面板（隐藏的也在）
     private Dictionary<string, GameObject> panels = new Dictionary<string, GameObject>();
 
     public static PanelManager GetInstance()
     {
-        if (instance == null)
-        {
-            GameObject go = new GameObject();
-            go.name = "PanelManager";
-            DontDestroyOnLoad(go);
-            instance = go.AddComponent(typeof(PanelManager)) as PanelManager;
-        }
-        return instance;
+        return GetInstance<PanelManager>.Instance();
     }
 
     public Object LoadOther(string resPath, Transform parent)

@@ -5,20 +5,12 @@ using UnityEngine;
 /// </summary>
 public class audioManager : MonoBehaviour
 {
-    private static audioManager instance;
     private AudioSource music;
     private AudioSource effect;
 
     public static audioManager GetInstance()
     {
-        if (instance == null)
-        {
-            GameObject go = new GameObject();
-            go.name = "audioManager";
-            DontDestroyOnLoad(go);
-            instance = go.AddComponent(typeof(audioManager)) as audioManager;
-        }
-        return instance;
+        return GetInstance<audioManager>.Instance();
     }
 
     void Awake()

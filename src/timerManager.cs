@@ -6,20 +6,12 @@ using System.Collections.Generic;
 /// </summary>
 public class timerManager : MonoBehaviour
 {
-    private static timerManager instance;
     private List<Timer> timers = new List<Timer>();
     private int lastID = 0;
 
     public static timerManager GetInstance()
     {
-        if (instance == null)
-        {
-            GameObject go = new GameObject();
-            go.name = "timerManager";
-            DontDestroyOnLoad(go);
-            instance = go.AddComponent(typeof(timerManager)) as timerManager;
-        }
-        return instance;
+        return GetInstance<timerManager>.Instance();
     }
 
     public int addTimer(float delay, Timer.TimerCallback cb, object userData = null)

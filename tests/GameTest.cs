@@ -20,9 +20,15 @@ public abstract class GameTest
 
     protected GameTest()
     {
+        Restart(Path.Combine(Path.GetTempPath(), "gametests", Guid.NewGuid().ToString("N")));
+    }
+
+    // The game started anew on a phone whose data folder is dataPath.
+    protected static void Restart(string dataPath)
+    {
         ResetStatics();
         Console.SetOut(stdout);
-        Engine.Reset(Path.Combine(Path.GetTempPath(), "gametests", Guid.NewGuid().ToString("N")));
+        Engine.Reset(dataPath);
         Engine.Language = SystemLanguage.ChineseSimplified;
         Engine.Platform = RuntimePlatform.Android;
         Engine.Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;

@@ -231,8 +231,7 @@ public class PanelTests : GameTest
         Engine.Click(H + "root/voice_btn");
         Engine.Slide(H + "voicePanel(Clone)/root/mainVoice", 0.25f);
         Engine.Slide(H + "voicePanel(Clone)/root/effectVoice", 0.5f);
-        Engine.Reset(Engine.DataPath);
-        Program.RegisterScenes();
+        Restart(Engine.DataPath);
         Engine.LoadScene("home"); Engine.Run(1.5f);
         Engine.Click(H + "root/voice_btn");
         Assert.Equal(0.25f, Find(H + "voicePanel(Clone)/root/mainVoice").GetComponent<Slider>().value);
