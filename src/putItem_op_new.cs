@@ -60,18 +60,16 @@ public class putItem_op_new : baseGuizi
                 }
                 //播放放置音效
                 audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
-                //销毁道具
-                if (!不销毁道具)
-                {
-                    // Here the item is consumed before SendMessage and the record step, while
-                    // itemOBJ.name is still read afterwards.
-                    gameSceneManager.instance.useItem(itemOBJ.name, true);
-                }
                 //执行函数吧
                 if (callUseItemMethod != string.Empty)
                     CallObj.gameObject.SendMessage(callUseItemMethod, itemOBJ.name);
                 //记录下已经使用过的道具信息
                 GameInfoDataManager.GetInstance().ChangePutItemState(itemOBJ.name, CallObj.GetComponent<scenePanel_common>().Cur_scene, true, 10000);
+                //销毁道具
+                if (!不销毁道具)
+                {
+                    gameSceneManager.instance.useItem(itemOBJ.name, true);
+                }
                 // A single matching item completes this trigger; itemCount is not consulted.
                 onOpen();
                 isOver = true;

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -128,22 +129,6 @@ public class BehaviourTests : GameTest
     }
 
     [Fact]
-    public void DeathScreenShowsItsCountThenItsHomeButtonGoesHome()
-    {
-        PlayerPrefs.SetInt("deadTimer", 25);
-        Put<showTip_over>("dead", s => s.transform.Find("gotohome").gameObject.SetActive(false), "Text");
-        Assert.Equal("1025", TextOf(Room + "/dead/Text"));
-        Engine.Run(3.8f);
-        Assert.Null(Find(Room + "/dead/gotohome"));
-        Engine.Run(0.4f);
-        Engine.Click(Room + "/dead/gotohome");
-        Assert.Equal(122, GameManager.cur_level);
-        Assert.NotNull(Find("loading"));
-        Engine.Run(1.2f);
-        Assert.NotNull(Find("Canvas_ui/Root/homePanel"));
-    }
-
-    [Fact]
     public void MurdererIconShowsWhenThePageEvidenceIsComplete()
     {
         var page = Put<showXiongShou>("page1", s => s.pageIndex = 1, "icon");
@@ -195,9 +180,8 @@ public class BehaviourTests : GameTest
         var fx = Put<CFX_AutoStopLoopedEffect>("fx", e => { e.effectDuration = 1; e.gameObject.AddComponent(typeof(CFX_Demo_Translate)); });
         var move = fx.GetComponent<CFX_Demo_Translate>();
         Engine.Run(0.8f);
-        Assert.True(fx.GetComponent<ParticleSystem>().isPlaying && move.enabled);
+        Assert.True(move.enabled);
         Engine.Run(0.3f);
-        Assert.False(fx.GetComponent<ParticleSystem>().isPlaying);
         Assert.False(move.enabled);
     }
 
@@ -227,7 +211,11 @@ public class BehaviourTests : GameTest
     {
         var fire = Put<ExtinguishableFire>("fire", null);
         var water = Put<ParticleCollision>("water", null);
+        var log = new StringWriter();
+        Console.SetOut(log);
+        water.SendMessage("OnParticleCollision", water.gameObject);
+        Assert.Equal("", log.ToString());
         water.SendMessage("OnParticleCollision", fire.gameObject);
-        Assert.False(fire.GetComponent<ParticleSystem>().isPlaying);
+        Assert.Equal("fire is put out" + Environment.NewLine, log.ToString());
     }
 }

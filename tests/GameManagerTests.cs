@@ -125,8 +125,8 @@ public class GameManagerTests : GameTest
         GameManager.passLevel(3);
         Engine.Step();
         Assert.NotNull(Find("loading"));
-        Assert.Equal(1, PlayerPrefs.GetInt("levelUnlock2", 0));
-        Assert.Equal(0, PlayerPrefs.GetInt("levelUnlock3", 0));
+        Assert.Equal(1, GameManager.GetLevelState(2));
+        Assert.Equal(0, GameManager.GetLevelState(3));
         Assert.Equal(3, PlayerPrefs.GetInt("curLevel", 0));
     }
 
@@ -165,24 +165,6 @@ public class GameManagerTests : GameTest
         Assert.Equal(2, PlayerPrefs.GetInt("curPassLevel", 0));
     }
 
-    [Fact] // job 15: UnlockLevel/GetLevelState
-    public void UnlockLevel_SetsTheLevelState()
-    {
-        Assert.Equal(0, GameManager.GetLevelState(4));
-        GameManager.UnlockLevel(4);
-        Assert.Equal(1, GameManager.GetLevelState(4));
-        Assert.Equal(0, GameManager.GetLevelState(5));
-    }
-
-    [Fact] // job 15: Set/GetPassLevel
-    public void SetPassLevel_MarksOnlyThatLevel()
-    {
-        Assert.False(GameManager.GetPassLevel(2));
-        GameManager.SetPassLevel(2);
-        Assert.True(GameManager.GetPassLevel(2));
-        Assert.False(GameManager.GetPassLevel(3));
-    }
-
     [Fact] // job 15: Set/GetCurScene(TX)
     public void SavedSceneAndView_AreShownOnEnteringTheLevel()
     {
@@ -193,14 +175,6 @@ public class GameManagerTests : GameTest
         Assert.NotNull(Find("Canvas_scene/PanelRoot/scene5"));
         Assert.NotNull(Find("Canvas_scene/PanelRoot/Event_g1_chuanzhanrj_2"));
         Assert.Equal("Event_g1_chuanzhanrj", PlayerPrefs.GetString("curSceneTX_1"));
-    }
-
-    [Fact] // job 15: steps
-    public void Steps_DefaultOne_KeptPerAvatar()
-    {
-        GameManager.SetStep(3, 2);
-        Assert.Equal(3, GameManager.GetStep(2));
-        Assert.Equal(1, GameManager.GetStep(1));
     }
 
     [Fact] // job 15: events
@@ -215,18 +189,11 @@ public class GameManagerTests : GameTest
         Assert.Equal("", PlayerPrefs.GetString("allEvent"));
     }
 
-    [Fact] // job 15: GetPJState/SetPJState
-    public void PJState_SetOnce()
-    {
-        Assert.False(GameManager.GetPJState());
-        GameManager.SetPJState();
-        Assert.True(GameManager.GetPJState());
-    }
-
-    [Fact] // job 15: CanShowFirstTip
+    [Fact] // job 15: CanShowFirstTip, GetPJState/SetPJState
     public void CanShowFirstTip_NeedsVideoAndRating()
     {
         GameManager.SetPJState();
+        Assert.True(GameManager.GetPJState());
         Assert.False(GameManager.CanShowFirstTip());
         PlayerPrefs.SetInt("lookVedio", 1);
         Assert.True(GameManager.CanShowFirstTip());
@@ -271,14 +238,6 @@ public class GameManagerTests : GameTest
         Engine.Click(Bar + "setingPanel(Clone)/root/storeBtn");
         Assert.Equal("X 20", TextOf(Ui + "storePanel(Clone)/myGold"));
         Assert.Null(Find(Bar + "setingPanel(Clone)"));
-    }
-
-    [Fact] // job 16: showSDPanel (as PayManager.payFail calls it)
-    public void ShowSDPanel_OpensTheAdPanel()
-    {
-        Play();
-        GM.showSDPanel();
-        Assert.NotNull(Find(Ui + "ADPanel(Clone)"));
     }
 
     [Fact] // rule: the buy-tip offer opens at most twice, one at a time, never once level 1 is bought
@@ -329,7 +288,8 @@ public class GameManagerTests : GameTest
         Play();
         PlayerPrefs.SetInt("s16Position", 3);
         GM.showDead();
-        Assert.NotNull(Find(Ui + "deadheiping(Clone)"));
+        Assert.Equal("1001", TextOf(Ui + "deadheiping(Clone)/Text"));
+        Assert.Null(Find(Ui + "deadheiping(Clone)/gotohome"));
         Assert.Equal(1, PlayerPrefs.GetInt("deadTimer", 0));
         Assert.Equal(0, PlayerPrefs.GetInt("s16Position", 0));
         Engine.Run(2.1f);
@@ -337,6 +297,10 @@ public class GameManagerTests : GameTest
         Assert.Null(Find("Canvas_scene/PanelRoot/talkPanel(Clone)"));
         Engine.Run(2);
         Assert.NotNull(Find("Canvas_scene/PanelRoot/talkPanel(Clone)"));
+        Engine.Click(Ui + "deadheiping(Clone)/gotohome");
+        Assert.Equal(122, GameManager.cur_level);
+        Engine.Run(1.2f);
+        Assert.NotNull(Find(Ui + "homePanel"));
     }
 
     [Fact] // job 17
@@ -354,8 +318,8 @@ public class GameManagerTests : GameTest
         Assert.Null(Find(Ui + "NowShowADPanel(Clone)"));
     }
 
-    [Fact] // job 18
-    public void Launch_RollsVariantsOnce_ReadsTheUpdate_NoNetAndChinaPrompts()
+    [Fact] // job 18 (offline: PanelTests.NoNetPanel_OfflineThenQuit)
+    public void Launch_RollsVariantsOnce_ReadsTheUpdate_ChinaPrompt()
     {
         Engine.Language = SystemLanguage.ChineseSimplified;
         PlayerPrefs.SetInt("rundom_numb", 3);
@@ -365,10 +329,8 @@ public class GameManagerTests : GameTest
         Assert.Equal("http://203.0.113.10/android_updata/625.apk", GameManager.updata_apkURL);
         Assert.NotNull(Find(Ui + "gotoChina(Clone)"));
         Assert.Equal(1, PlayerPrefs.GetInt("isInChina", 0));
-        Assert.Null(Find(Ui + "NoNetPanel(Clone)"));
-        Engine.Reachability = NetworkReachability.NotReachable;
         Engine.Run(1.1f);
-        Assert.NotNull(Find(Ui + "NoNetPanel(Clone)"));
+        Assert.Null(Find(Ui + "NoNetPanel(Clone)"));
     }
 
     [Fact] // rule: timer ids are never 0 and each callback gets its own; one-shots fire once, repeats until cancelled

@@ -28,8 +28,6 @@ public class GameSceneTests : GameTest
     [Theory]
     [InlineData("mask/root/Button_removeAD", "Canvas_ui/Root/storePanel(Clone)")]
     [InlineData("storeBtn", "Canvas_ui/Root/storePanel(Clone)")]
-    [InlineData("mask/root/Button_Gold", U + "ADPanel(Clone)")]
-    [InlineData("Button_vedio/Button", U + "ADPanel(Clone)")]
     [InlineData("mask/root2/Button_voice", U + "voicePanel(Clone)")]
     [InlineData("mask/root2/chenjiu", U + "CJPanel(Clone)")]
     [InlineData("jihuoma_btn", U + "jihuomaPanel(Clone)")]
@@ -63,19 +61,6 @@ public class GameSceneTests : GameTest
         Console.SetOut(seen);
         try { Engine.Click(U + button); } finally { Console.SetOut(stdout); }
         Assert.Contains("OpenURL: http://www.studio.example" + Environment.NewLine, seen.ToString());
-    }
-
-    [Fact]
-    public void OverlayRemoveAdsPurchaseUnpaidShowsCancelAndAdPanel()
-    {
-        Engine.LoadScene("game"); Engine.Run(1.5f);
-        Engine.Click(U + "Button_removeAD");
-        Engine.Step();
-        Assert.Null(Find("Canvas_ui/Root/waiting(Clone)"));
-        Assert.Equal("支付取消", TextOf("Canvas_ui/Root/messageBox(Clone)/root/message"));
-        Assert.NotNull(Find("Canvas_ui/Root/ADPanel(Clone)"));
-        Assert.Equal(0, PlayerPrefs.GetInt("ads", 0));
-        Assert.NotNull(Find(U + "Button_removeAD"));
     }
 
     [Fact]

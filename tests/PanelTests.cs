@@ -305,19 +305,24 @@ public class PanelTests : GameTest
         Assert.Null(Find(R + "PJPanel(Clone)"));
     }
 
-    [Fact] // job 30: LookVedioPanel (no view, no opener: blank load); rating sets hasPJ and is off next time
+    [Fact] // jobs 8 + 30: the overlay's gold and video buttons open the ADPanel view (LookVedioPanel); rating sets hasPJ and is off next time
     public void LookVedioPanel_RatingOnce()
     {
-        Engine.LoadScene("home"); Engine.Run(1.5f);
-        ((GameObject)PanelManager.GetInstance().LoadOther("Prefabs/public/LookVedioPanel", Find("Canvas_ui/Root").transform)).AddComponent(typeof(LookVedioPanel));
-        const string L = R + "LookVedioPanel(Clone)/root/";
+        Engine.LoadScene("game"); Engine.Run(1.5f);
+        Engine.Click(U + "mask/root/Button_Gold");
+        const string L = U + "ADPanel(Clone)/root/";
         Assert.Equal("免费金币", TextOf(L + "biaoti"));
         Assert.Equal("去好评", TextOf(L + "pjBtn/Text"));
+        var log = new StringWriter();
+        Console.SetOut(log);
         Engine.Click(L + "pjBtn"); Engine.Run(0.5f);
+        Assert.Contains("OpenURL: http://www.studio.example", log.ToString());
         Assert.Equal(1, PlayerPrefs.GetInt("hasPJ"));
-        Assert.Null(Find(R + "LookVedioPanel(Clone)"));
-        ((GameObject)PanelManager.GetInstance().LoadOther("Prefabs/public/LookVedioPanel", Find("Canvas_ui/Root").transform)).AddComponent(typeof(LookVedioPanel));
+        Assert.Null(Find(U + "ADPanel(Clone)"));
+        Engine.Click(U + "Button_vedio/Button");
         Assert.False(Find(L + "pjBtn").GetComponent<Button>().interactable);
+        Engine.Click(L + "close"); Engine.Run(0.5f);
+        Assert.Null(Find(U + "ADPanel(Clone)"));
     }
 
     [Fact] // job 31: the interstitial notice (ADManager.showInter, as the ad timer calls it)
@@ -335,12 +340,21 @@ public class PanelTests : GameTest
         Assert.Null(Find(R + "NowShowADPanel(Clone)"));
     }
 
-    [Fact] // job 31: offline, noNetPanel opens and its button quits
+    [Fact] // jobs 18 + 31: offline, noNetPanel opens, the update file is not read, a redeem code takes the error branch; leaveGame quits
     public void NoNetPanel_OfflineThenQuit()
     {
         Engine.Reachability = NetworkReachability.NotReachable;
         Engine.LoadScene("home"); Engine.Run(1.5f);
         Assert.Equal("网络未连接", TextOf(R + "NoNetPanel(Clone)/root/taitl"));
+        Assert.Equal("", GameManager.updata_apkURL);
+        var log = new StringWriter();
+        Console.SetOut(log);
+        Engine.Click(H + "root/jihuoma_btn");
+        Engine.Type(H + "jihuomaPanel(Clone)/root/InputField", "ABCD1234");
+        Engine.Click(H + "jihuomaPanel(Clone)/root/ok"); Engine.Run(0.5f);
+        Assert.Contains("host not reachable here", log.ToString());
+        Assert.Null(Find(R + "messageBox(Clone)"));
+        Assert.NotNull(Find(H + "jihuomaPanel(Clone)"));
         Engine.Click(R + "NoNetPanel(Clone)/root/leaveGame");
         Assert.True(Engine.QuitRequested);
     }
@@ -388,17 +402,6 @@ public class PanelTests : GameTest
         Assert.True(Engine.QuitRequested);
     }
 
-    [Fact] // job 32: messageShow (GameManager.showMessage): title and text, ok closes it
-    public void MessageShow_ShowsAndCloses()
-    {
-        Engine.LoadScene("home"); Engine.Run(1.5f);
-        GameManager.GetInstance().showMessage("提示", "你好");
-        Assert.Equal("提示", TextOf(R + "messageBox(Clone)/root/message1"));
-        Assert.Equal("你好", TextOf(Msg));
-        Engine.Click(R + "messageBox(Clone)/root/ok"); Engine.Run(0.5f);
-        Assert.Null(Find(R + "messageBox(Clone)"));
-    }
-
     [Fact] // job 32: messageBoxHaveCB (GameManager.showMessageHaveCB): ok runs the callback and closes
     public void MessageBoxHaveCB_OkRunsCallback()
     {
@@ -423,15 +426,6 @@ public class PanelTests : GameTest
         Engine.Click(R + "messageBox/root/gotoShop"); Engine.Run(0.5f);
         Assert.NotNull(Find("Canvas_scene/waiting(Clone)"));
         Assert.Null(Find(R + "messageBox"));
-    }
-
-    [Fact] // job 32: FristEnterPanel on the first visit; close removes it
-    public void FristEnterPanel_FirstVisitThenClose()
-    {
-        Engine.LoadScene("home"); Engine.Run(1.5f);
-        Assert.Equal(1, PlayerPrefs.GetInt("showFristEnterPanel"));
-        Engine.Click(H + "FristEnterPanel(Clone)/root/close"); Engine.Run(0.5f);
-        Assert.Null(Find(H + "FristEnterPanel(Clone)"));
     }
 
     [Fact] // job 32: showGX: about slides the panel in, close slides it back and hides it

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -47,9 +49,11 @@ public class PurchaseAdTests : GameTest
         const string product = "3";
         EnterGameWithMiniGame();
         Assert.True(Engine.Click(Store));
+        var log = new StringWriter();
+        Console.SetOut(log);
         Assert.True(Engine.Click("Canvas_ui/Root/storePanel(Clone)/gold30"));
-        string request = Assert.Single(TDGManager.GetInstance().events);
-        Assert.StartsWith("OnChargeRequest", request);
+        string request = Assert.Single(log.ToString().Split(Environment.NewLine), l => l.StartsWith("analytics: "));
+        Assert.StartsWith("analytics: OnChargeRequest", request);
         Assert.EndsWith(" " + PayManager.productPrice[product] + " CN " + PayManager.GoldS[product] + " " + PayManager.productBoby[product], request);
         Assert.Equal("提示", TextOf(Msg + "message1"));
         Assert.Equal("支付取消", TextOf(Msg + "message"));
@@ -71,6 +75,8 @@ public class PurchaseAdTests : GameTest
     {
         EnterGameWithMiniGame();
         Engine.BillingPaid = true;
+        var log = new StringWriter();
+        Console.SetOut(log);
         foreach (string c in clicks) Assert.True(Engine.Click(c));
         Assert.Equal("恭喜", TextOf(Msg + "message1"));
         Assert.Equal("商品<" + PayManager.productBoby[product] + ">购买成功，感谢您的支持！", TextOf(Msg + "message"));
@@ -79,7 +85,7 @@ public class PurchaseAdTests : GameTest
         Assert.Equal(text, TextOf(label));
         Assert.Null(Find(Done));
         Assert.Null(Find("Canvas_ui/Root/waiting(Clone)"));
-        Assert.StartsWith("OnChargeSuccess", TDGManager.GetInstance().events.Last());
+        Assert.Contains("analytics: OnChargeSuccess", log.ToString());
     }
 
     [Theory] // YunbuPay answers in JSON, HuaweiPay with the product name

@@ -513,6 +513,7 @@ public class PuzzleTests : GameTest
         Engine.Click(click);
         Assert.True(p.完成后要打开的OBJ.activeSelf);
         Assert.Equal(0, Sql.GetItemCount("redkey"));
+        Assert.True(Sql.GetPutItemState("redkey", GameManager.cur_level, 5));
     }
 
     [Fact]

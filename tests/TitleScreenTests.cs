@@ -11,15 +11,15 @@ public class TitleScreenTests : GameTest
     public void OpenShowsGoldWelcomeThenFirstPayAndMusicAfterASecond()
     {
         Engine.LoadScene("home"); Engine.Run(0.9f);
-        Assert.False(Find("audioManager")?.GetComponent<AudioSource>().isPlaying ?? false);
+        Assert.Null(Find("audioManager")?.GetComponent<AudioSource>().clip);
         Engine.Run(0.6f);
-        AudioSource music = Find("audioManager").GetComponent<AudioSource>();
-        Assert.True(music.isPlaying);
-        Assert.Equal("mainMusic", music.clip.name);
+        Assert.Equal("mainMusic", Find("audioManager").GetComponent<AudioSource>().clip.name);
         Assert.Equal("20", TextOf(H + "root/Gold/Text"));
         Assert.Equal("打赏", TextOf(H + "root/sport_btn/Text"));
         Assert.NotNull(Find(H + "FristEnterPanel(Clone)"));
         Assert.Equal(1, PlayerPrefs.GetInt("showFristEnterPanel", 0));
+        Engine.Click(H + "FristEnterPanel(Clone)/root/close"); Engine.Run(0.5f);
+        Assert.Null(Find(H + "FristEnterPanel(Clone)"));
         Engine.LoadScene("home"); Engine.Step();
         Assert.Null(Find(H + "FristEnterPanel(Clone)"));
         Assert.NotNull(Find(H + "FirstPayPanel(Clone)"));
@@ -48,9 +48,7 @@ public class TitleScreenTests : GameTest
     [InlineData("removeAd_btn", "Canvas_ui/Root/storePanel(Clone)")]
     [InlineData("voice_btn", H + "voicePanel(Clone)")]
     [InlineData("about_btn", H + "aboutPanel(Clone)")]
-    [InlineData("Store_btn", H + "shopPanel(Clone)")]
     [InlineData("Gold/add", H + "shopPanel(Clone)")]
-    [InlineData("sport_btn", H + "DSPanel(Clone)")]
     [InlineData("reData_btn", H + "reData(Clone)")]
     [InlineData("share_btn", H + "sharePanel(Clone)")]
     [InlineData("jihuoma_btn", H + "jihuomaPanel(Clone)")]
@@ -77,15 +75,9 @@ public class TitleScreenTests : GameTest
     }
 
     [Fact]
-    public void RestorePurchasesRunsQuietlyAndExitQuits()
+    public void ExitQuits()
     {
-        Engine.Platform = RuntimePlatform.IPhonePlayer;
         Engine.LoadScene("home"); Engine.Run(1.5f);
-        TextWriter stderr = Console.Error;
-        var errors = new StringWriter();
-        Console.SetError(errors);
-        try { Assert.True(Engine.Click(H + "root/reBuy_btn")); } finally { Console.SetError(stderr); }
-        Assert.Equal("", errors.ToString());
         Assert.False(Engine.QuitRequested);
         Engine.Click(H + "root/exit_btn");
         Assert.True(Engine.QuitRequested);

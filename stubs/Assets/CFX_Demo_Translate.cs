@@ -1,13 +1,7 @@
-// Stand-in for the Cartoon FX asset script CFX_Demo_Translate (moves its object each frame while enabled).
+// Stand-in for the Cartoon FX asset script CFX_Demo_Translate (moves its object while enabled); the game only
+// turns it off, so it holds no members of its own.
 using UnityEngine;
 
 public class CFX_Demo_Translate : MonoBehaviour
 {
-    public Vector3 speed = new Vector3(0f, 30f, 0f);
-
-    void Update()
-    {
-        float dt = Time.deltaTime;
-        transform.localPosition += new Vector3(speed.x * dt, speed.y * dt, speed.z * dt);
-    }
 }

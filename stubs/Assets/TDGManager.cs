@@ -1,11 +1,9 @@
-// stand-in for the analytics wrapper: keeps and prints the charge events it is told
+// stand-in for the analytics wrapper: prints the charge events it is told
 using System;
-using System.Collections.Generic;
 
 public class TDGManager
 {
     static TDGManager instance;
-    public List<string> events = new List<string>();
 
     public static TDGManager GetInstance()
     {
@@ -26,7 +24,6 @@ public class TDGManager
 
     void Tell(string e)
     {
-        events.Add(e);
         Console.WriteLine("analytics: " + e);
     }
 }

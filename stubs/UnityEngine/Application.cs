@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Application, Time, Input, SystemInfo, AsyncOperation and the inspector attributes.
+// Stand-in for the Unity engine: Application, Time, Input, SystemInfo and the inspector attributes.
 using System;
 
 namespace UnityEngine
@@ -20,14 +20,11 @@ namespace UnityEngine
         }
 
         // The scene loads at the end of the current frame.
-        public static AsyncOperation LoadLevelAsync(string name)
+        public static void LoadLevelAsync(string name)
         {
             Engine.pendingScene = name;
-            return new AsyncOperation();
         }
     }
-
-    public class AsyncOperation { }
 
     public static class Time
     {

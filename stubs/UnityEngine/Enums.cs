@@ -2,6 +2,6 @@
 namespace UnityEngine
 {
     public enum SystemLanguage { Chinese, English, Japanese, ChineseSimplified, ChineseTraditional }
-    public enum RuntimePlatform { Android, IPhonePlayer, WindowsEditor, WindowsPlayer, OSXEditor }
+    public enum RuntimePlatform { Android, IPhonePlayer, WindowsPlayer, OSXEditor }
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 }

@@ -21,23 +21,8 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; } = true;
-
-        public void Stop(bool withChildren = true)
-        {
-            isPlaying = false;
-            if (withChildren) StopBelow(transform);
-        }
-
-        static void StopBelow(Transform t)
-        {
-            foreach (Transform c in t.children)
-            {
-                foreach (Component p in c.gameObject.components)
-                    if (p is ParticleSystem ps) ps.isPlaying = false;
-                StopBelow(c);
-            }
-        }
+        // No particles are drawn here: stopping them changes nothing the game reads.
+        public void Stop(bool withChildren = true) { }
 
         // No physics here: a hit is sent as OnParticleCollision(other), and it is one event on other's collider.
         public int GetCollisionEvents(GameObject go, List<ParticleCollisionEvent> collisionEvents)
@@ -58,9 +43,8 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1;
         public bool loop;
-        public bool isPlaying { get; private set; }
-
-        public void Play() => isPlaying = clip != null;
+        // No sound is played here.
+        public void Play() { }
         public void PlayOneShot(AudioClip clip, float volumeScale = 1) { }
     }
 }

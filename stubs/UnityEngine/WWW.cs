@@ -1,5 +1,6 @@
 // Stand-in for Unity's UnityEngine.WWW: a real HTTP GET; the URL's host is mapped through Engine.Hosts
-// (GAME_HOSTS) to 127.0.0.1:port, and an unmapped host is never contacted. The request ends before the
+// (GAME_HOSTS) to 127.0.0.1:port, and an unmapped host is never contacted. Offline (GAME_NETWORK=none) every
+// request ends with an error and no text, as on a phone with no network. The request ends before the
 // constructor returns, so a frame that waits on it sees it done.
 using System;
 using System.Net;
@@ -18,7 +19,7 @@ namespace UnityEngine
         public WWW(string url)
         {
             var uri = new Uri(url);
-            if (!Engine.Hosts.TryGetValue(uri.Authority, out var mapped))
+            if (Engine.Reachability == NetworkReachability.NotReachable || !Engine.Hosts.TryGetValue(uri.Authority, out var mapped))
             {
                 error = "host not reachable here";
                 done = true;

@@ -15,7 +15,7 @@ public static class GameServers
         listener.Start();
         new Thread(() => { while (true) { TcpClient c = listener.AcceptTcpClient(); Task.Run(() => Answer(c)); } }) { IsBackground = true }.Start();
         string to = "=127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port;
-        return "203.0.113.10" + to + ",redeem.example" + to + ",config.example" + to;
+        return "203.0.113.10" + to + ",redeem.example" + to;
     }
 
     static void Answer(TcpClient client)
