@@ -208,7 +208,7 @@ namespace UnityEngine
             return sb.ToString();
         }
 
-        public static void Post(Action a) => posts.Add(a);
+        internal static void Post(Action a) => posts.Add(a);
         public static void AddTicker(Func<bool> tick) => tickers.Add(tick);
 
         internal static List<GameObject> Roots() => objects.FindAll(g => g.transform.parentT == null);

@@ -14,7 +14,7 @@ namespace UnityEngine
         volatile bool done;
         public string text { get; private set; } = "";
         public string error { get; private set; }
-        public bool isDone => done;
+        internal bool isDone => done;
 
         public WWW(string url)
         {
