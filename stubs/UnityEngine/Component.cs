@@ -60,8 +60,8 @@ namespace UnityEngine
             stack.Push(routine);
         }
 
-        // Runs until the next yield that has to wait; false once finished. Yields: null (a frame),
-        // WaitForSeconds, WWW (until isDone), Coroutine, nested IEnumerator.
+        // Runs until the next yield that has to wait; false once finished. Yields: null and WWW (a frame; a WWW
+        // is done once made), WaitForSeconds, Coroutine, nested IEnumerator.
         internal bool Advance()
         {
             while (true)
@@ -89,7 +89,6 @@ namespace UnityEngine
                 object y = top.Current;
                 if (y is IEnumerator inner) { stack.Push(inner); continue; }
                 if (y is WaitForSeconds w) { double until = Engine.Now + w.seconds - 1e-6; wait = () => Engine.Now >= until; }
-                else if (y is WWW www) wait = () => www.isDone;
                 else if (y is Coroutine c) wait = () => c.done;
                 return true;
             }

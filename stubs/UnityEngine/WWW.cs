@@ -11,10 +11,8 @@ namespace UnityEngine
     public class WWW
     {
         static readonly HttpClient client = new HttpClient();
-        volatile bool done;
         public string text { get; private set; } = "";
         public string error { get; private set; }
-        internal bool isDone => done;
 
         public WWW(string url)
         {
@@ -22,7 +20,6 @@ namespace UnityEngine
             if (Engine.Reachability == NetworkReachability.NotReachable || !Engine.Hosts.TryGetValue(uri.Authority, out var mapped))
             {
                 error = "host not reachable here";
-                done = true;
                 return;
             }
             client.GetAsync("http://" + mapped + uri.PathAndQuery).ContinueWith(t =>
@@ -33,7 +30,6 @@ namespace UnityEngine
                     text = t.Result.Content.ReadAsStringAsync().Result;
                     if (!t.Result.IsSuccessStatusCode) error = (int)t.Result.StatusCode + " " + t.Result.ReasonPhrase;
                 }
-                done = true;
             }).Wait();
         }
 
