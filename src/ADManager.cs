@@ -54,7 +54,7 @@ public class ADManager : MonoBehaviour
     public void PlayRewardedVideo(ADManager.ShowOverCallback cb)
     {
 
-        // Stored even when nothing plays, so a later Finished result would run it.
+        // Kept only while a rewarded video plays, so no other ad's Finished result runs it.
         this.showOverCallback = cb;
 
         //尝试播激励视频
@@ -67,6 +67,7 @@ public class ADManager : MonoBehaviour
                 return;
             }
         }
+        this.showOverCallback = null;
         GameManager.GetInstance().showMessage("提示", "广告没有准备好，请稍后再试");
     }
 
@@ -90,8 +91,7 @@ public class ADManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Every result clears the showing flag. Only Finished runs the callback, once, so after a skip
-    /// it stays stored.
+    /// Every result clears the showing flag and the callback. Only Finished runs the callback, once.
     /// </summary>
     public void HandleShowResult(ADShowResult result)
     {
@@ -110,9 +110,11 @@ public class ADManager : MonoBehaviour
                 Debug.Log("The ad was successfully shown.");
                 break;
             case ADShowResult.Skipped:
+                showOverCallback = null;
                 Debug.Log("The ad was skipped before reaching the end.");
                 break;
             case ADShowResult.Failed:
+                showOverCallback = null;
                 Debug.LogError("The ad failed to be shown.");
                 break;
         }

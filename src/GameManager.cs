@@ -298,7 +298,7 @@ public class GameManager : MonoBehaviour {
     IEnumerator UploadConfig()
     {
         //请求更新地址
-        String random = System.DateTime.Now.ToString("yyyymmddhhmmss");
+        String random = System.DateTime.Now.ToString("yyyyMMddHHmmss");
         WWW www = new WWW(updataURL + "/" + GameID + ".txt?v=" + random);
         yield return www;
         if (!string.IsNullOrEmpty(www.error))
@@ -924,8 +924,8 @@ public class GameManager : MonoBehaviour {
         waitingPanel = Prefabs;
         if (second != 0)
         {
-            // Any non-zero second schedules an automatic close after 10 seconds.
-            StartCoroutine(closeCoro(10));
+            // Any non-zero second schedules an automatic close after that many seconds.
+            StartCoroutine(closeCoro(second));
         }
     }
     /// <summary>
@@ -952,6 +952,11 @@ public class GameManager : MonoBehaviour {
     /// </summary>
     public void showTip(int id)
     {
+        if (tipPanelOBJ != null && tipPanelOBJ.GetComponent<showTipPanel>() == null)
+        {
+            GameObject.Destroy(tipPanelOBJ);
+            tipPanelOBJ = null;
+        }
         if (tipPanelOBJ == null)
         {
             tipPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/tipPanel", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
@@ -960,6 +965,11 @@ public class GameManager : MonoBehaviour {
     }
     public void showTip(int id,float showTime,showTipPanel_new.OverCallback cb = null)
     {
+        if (tipPanelOBJ != null && tipPanelOBJ.GetComponent<showTipPanel_new>() == null)
+        {
+            GameObject.Destroy(tipPanelOBJ);
+            tipPanelOBJ = null;
+        }
         if (tipPanelOBJ == null)
         {
             tipPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/tipPanel_new", GameObject.Find("Canvas_ui/Root").transform) as GameObject;

@@ -81,15 +81,16 @@ public class GameTIshi: MonoBehaviour {
 						continue;
 					if (cells.ChildNodes[0] != null && cells.ChildNodes[0].ChildNodes[0] != null)
 					{
-						// Each row holds three columns: id, country, text; the outer key here is
-						// the country column and the inner key the id.
+						// Each row holds three columns: country, id, text (the sheet's order, as
+						// otherInfo reads it); the outer key here is the id and the inner key the
+						// country, as getInfo looks them up.
 						Dictionary<string ,string> taleline=new Dictionary<string,string>();
 						string gameId =cells.ChildNodes[0].ChildNodes[0].InnerText;
-						string contry =cells.ChildNodes[1].ChildNodes[0].InnerText;
-						string infoName =cells.ChildNodes[2].ChildNodes[0].InnerText;
+						string contry =cells.ChildNodes[1]?.ChildNodes[0]?.InnerText ?? string.Empty;
+						string infoName =cells.ChildNodes[2]?.ChildNodes[0]?.InnerText ?? string.Empty;
 						
 						taleline.Add(gameId,infoName);
-						// The first row with an empty id ends parsing; later rows are never read.
+						// The first row with an empty first cell ends parsing; later rows are never read.
 						if(gameId == string.Empty){
 							break;
 						}

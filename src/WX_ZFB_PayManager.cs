@@ -45,7 +45,7 @@ public class WX_ZFB_PayManager : MonoBehaviour
 
     IEnumerator UploadConfig()
     {
-        string random = System.DateTime.Now.ToString("yyyymmddhhmmss");
+        string random = System.DateTime.Now.ToString("yyyyMMddHHmmss");
 
         WWW www = new WWW(GameManager.updataURL + "/" + GameManager.GameID + ".txt" + "?v=" + random);
 

@@ -18,7 +18,7 @@ public class YunbuPay:PayBase {
         initFinish();//初始化完成
     }
 
-    public void exit() {
+    public override void exit() {
         AndroidJavaClass jc = new AndroidJavaClass(sdkClase);
         AndroidJavaObject currentActivity = jc.GetStatic<AndroidJavaObject>(sdkActivity);
         currentActivity.Call("exit");

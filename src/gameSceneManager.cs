@@ -15,7 +15,7 @@ public class gameSceneManager : MonoBehaviour
     private GameObject seleOBJ;
     public List<string> itemList = new List<string>();
     private GameObject itemShowPanel;
-    private string nowTX;
+    private string nowTX = string.Empty;
     public Dictionary<string, GameObject> GlobalOBJ = new Dictionary<string, GameObject>();
     private int timer_showFristPanel;
     static Timer.TimerCallback ds;

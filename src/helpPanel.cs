@@ -20,6 +20,7 @@ public class helpPanel : MonoBehaviour
     private static int cur_page;
     private static int cur_level;
     private static int maxPag;
+    private static int maxPag_level;
     private Text pageInfoText;
     public Text myGold;
     public Transform FreeGoldBtn;
@@ -46,10 +47,10 @@ public class helpPanel : MonoBehaviour
     /// </summary>
     private static void initMaxPage()
     {
-        // maxPag is static and is set only once while it is nonzero, so it stays fixed for the
-        // first level seen.
-        if (maxPag != 0)
+        // maxPag is static and is set again only when the level changes.
+        if (maxPag != 0 && maxPag_level == GameManager.cur_level)
             return;
+        maxPag_level = GameManager.cur_level;
         maxPag = GameManager.GetInstance().setHelpMaxPage(GameManager.cur_level);
         //通知 GameManager
         GameManager.GetInstance().setHaveOverPage();

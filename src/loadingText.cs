@@ -11,6 +11,8 @@ public class loadingText : MonoBehaviour {
 	}
 
     void over() {
+        // The tween is killed with the object too; nothing is left to type into then.
+        if (tt == null) return;
         tt.text = string.Empty;
         tt.DOText(".....", 1).OnKill(over);
     }

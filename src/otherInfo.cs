@@ -84,8 +84,8 @@ public class otherInfo : MonoBehaviour
                     {
                         Dictionary<string, string> dc = new Dictionary<string, string>();
                         string key1 = node.ChildNodes[0].ChildNodes[0].InnerText;
-                        string key2 = node.ChildNodes[1].ChildNodes[0].InnerText;
-                        string value = node.ChildNodes[2].ChildNodes[0].InnerText;
+                        string key2 = node.ChildNodes[1]?.ChildNodes[0]?.InnerText ?? string.Empty;
+                        string value = node.ChildNodes[2]?.ChildNodes[0]?.InnerText ?? string.Empty;
 
                         dc.Add(key1, value);
 

@@ -71,9 +71,9 @@ public class readItemData : MonoBehaviour {
                         if (item.ChildNodes[0] != null && item.ChildNodes[0].ChildNodes[0] != null)
                         {
                             string id = item.ChildNodes[0].ChildNodes[0].InnerText;
-                            string chaName = item.ChildNodes[1].ChildNodes[0].InnerText;
-                            string EngName = item.ChildNodes[2].ChildNodes[0].InnerText;
-                            string RuName = item.ChildNodes[3].ChildNodes[0].InnerText;
+                            string chaName = item.ChildNodes[1]?.ChildNodes[0]?.InnerText ?? string.Empty;
+                            string EngName = item.ChildNodes[2]?.ChildNodes[0]?.InnerText ?? string.Empty;
+                            string RuName = item.ChildNodes[3]?.ChildNodes[0]?.InnerText ?? string.Empty;
                             if (id == string.Empty)
                             {
                                 return;

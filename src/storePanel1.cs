@@ -179,8 +179,7 @@ public class storePanel1 : MonoBehaviour
 		isClick = true;
 
 		// Destroy is deferred to the end of the frame, so the branches below still run. Buttons
-		// without their own branch, such as close, gold2, gold3 and firstPay, only close the
-		// panel.
+		// without their own branch, such as close, gold2 and gold3, only close the panel.
 		Destroy(gameObject);
         if (tr == goldBtn1)
         {
@@ -206,6 +205,11 @@ public class storePanel1 : MonoBehaviour
 		else if (tr == freeTip)
 		{
 			GameManager.GetInstance().showSDPanel();
+		}
+		else if (tr == firstPayBtn)
+		{
+			GameManager.GetInstance().showWaiting(30);
+			GameManager.GetInstance().BuyProduct("2");
 		}
         
     }

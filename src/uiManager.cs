@@ -462,8 +462,8 @@ public class uiManager : MonoBehaviour {
     public void initItemRoot(int item_count)
     {
         //删除物品
-        for (int i = 0; i < itemRoot.childCount; i ++) {
-            Destroy(itemRoot.GetChild(0).gameObject);
+        while (itemRoot.childCount > 0) {
+            DestroyImmediate(itemRoot.GetChild(0).gameObject);
         }
         
         int row = 0;
@@ -501,7 +501,7 @@ public class uiManager : MonoBehaviour {
             if (daoju_img == null) {
                 print(itemList[i]);
                 print("没有找到资源");
-                return;
+                daoju_img =  Resources.Load("default",typeof(Sprite)) as Sprite;
             }
             itemRoot.GetChild(i).name = itemList[i];
             GameObject daoju_go = itemRoot.GetChild(i).Find("daoju").gameObject;
@@ -527,6 +527,7 @@ public class uiManager : MonoBehaviour {
             if (tr.name == "item") {
                 tr.Find("Image_jihuo").gameObject.SetActive(false);
                 gameSceneManager.instance.onSelectItem(null);
+                return;
             }
         }
         // The scene selection, the detail panel lookup and the caption all use the slot name,
@@ -809,6 +810,8 @@ public class uiManager : MonoBehaviour {
         }if (showOBJ14 && showOBJ14.gameObject.activeSelf && selfobj!=showOBJ14) {
             gameSceneManager.instance.lastPanel(false,false);
         }if (showOBJ15 && showOBJ15.gameObject.activeSelf && selfobj!=showOBJ15) {
+            gameSceneManager.instance.lastPanel(false,false);
+        }if (showOBJ16 && showOBJ16.gameObject.activeSelf && selfobj!=showOBJ16) {
             gameSceneManager.instance.lastPanel(false,false);
         }
         if (commonOBJ1 && commonOBJ1.gameObject.activeSelf && selfobj!=commonOBJ1) {

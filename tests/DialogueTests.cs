@@ -91,9 +91,15 @@ public class DialogueTests : GameTest
         Engine.Run(0.4f);
         Assert.Null(Find("Canvas_ui/Root/tipPanel_new(Clone)"));
         Assert.Equal(1, done);
+        // A tip of the other kind takes the place of the open one.
+        GameManager.GetInstance().showTip(22, 2);
+        GameManager.GetInstance().showTip(22);
+        Engine.Step();
+        Assert.Null(Find("Canvas_ui/Root/tipPanel_new(Clone)"));
+        Assert.Equal("还不能跳过，请先完成前面的步骤", TextOf("Canvas_ui/Root/tipPanel(Clone)/Text"));
     }
 
-    // Japanese has no OtherInfo/GameTip rows and an empty item column; a missing id gives "".
+    // Japanese rows leave their text cells out, as the sheet's export does, and give ""; so does a missing id.
     [Theory]
     [InlineData(SystemLanguage.ChineseSimplified, "打赏", "还不能跳过，请先完成前面的步骤", "锤子")]
     [InlineData(SystemLanguage.English, "Tip Us", "You can't skip this yet, finish the steps before it first", "Hammer")]

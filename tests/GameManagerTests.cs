@@ -215,11 +215,11 @@ public class GameManagerTests : GameTest
     }
 
     [Fact] // job 16: showWaiting/closeWaiting
-    public void Waiting_ClosesItselfAfter10s_OrOnCloseWaiting()
+    public void Waiting_ClosesItselfAfterItsSeconds_OrOnCloseWaiting()
     {
         Play();
         GM.showWaiting(30);
-        Engine.Run(9.9f);
+        Engine.Run(29.9f);
         Assert.NotNull(Find(Ui + "waiting(Clone)"));
         Engine.Run(0.2f);
         Assert.Null(Find(Ui + "waiting(Clone)"));

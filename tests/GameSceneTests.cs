@@ -25,6 +25,19 @@ public class GameSceneTests : GameTest
         Assert.NotNull(Find(U + "FirstPayPanel(Clone)"));
     }
 
+    [Fact]
+    public void EnterAtLevel122LoadsNoRoomWithoutError()
+    {
+        GameManager.cur_level = 122;
+        var errors = new StringWriter();
+        TextWriter was = Console.Error;
+        Console.SetError(errors);
+        Engine.LoadScene("game"); Engine.Run(1.5f);
+        Console.SetError(was);
+        Assert.Null(Find(R + "scene27"));
+        Assert.Equal("", errors.ToString());
+    }
+
     [Theory]
     [InlineData("mask/root/Button_removeAD", "Canvas_ui/Root/storePanel(Clone)")]
     [InlineData("storeBtn", "Canvas_ui/Root/storePanel(Clone)")]
@@ -125,6 +138,18 @@ public class GameSceneTests : GameTest
         Engine.Click(U + "beibao"); Engine.Run(0.6f);
         Assert.NotNull(Find(U + "itemRoot/huiqu"));
         Assert.Null(Find(U + "beibao"));
+    }
+
+    [Fact]
+    public void CombiningItemsRebuildsTheBag()
+    {
+        Engine.LoadScene("game"); Engine.Run(1.5f);
+        gameSceneManager.instance.getItem("g1_chuizi");
+        gameSceneManager.instance.getItem("g1_tiegou");
+        gameSceneManager.instance.composeItem("g1_chuizi", "g1_tiegou", "g1_bolipian_xueye_hailun");
+        Engine.Step();
+        Assert.Equal(1, Find(Bag).transform.childCount);
+        Assert.NotNull(Find(Bag + "/g1_bolipian_xueye_hailun/daoju"));
     }
 
     [Fact]

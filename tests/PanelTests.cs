@@ -56,8 +56,10 @@ public class PanelTests : GameTest
         Assert.Null(Find(R + "ADPanel(Clone)"));
     }
 
-    [Fact] // job 27: storePanel1 (no view in Resources and no opener: the component on a blank load)
-    public void StorePanel1_RowsAndPrices_BuyClosesIt()
+    [Theory] // job 27: storePanel1 (no view in Resources and no opener: the component on a blank load)
+    [InlineData("gold1/buyBtn")]
+    [InlineData("firstPay/buyBtn")]
+    public void StorePanel1_RowsAndPrices_BuyClosesIt(string buy)
     {
         Engine.LoadScene("home"); Engine.Run(1.5f);
         var go = (GameObject)PanelManager.GetInstance().LoadOther("Prefabs/public/storePanel1", Find("Canvas_ui/Root").transform);
@@ -71,7 +73,7 @@ public class PanelTests : GameTest
         Assert.Equal("25 元", TextOf(C + "allTip/price"));
         Assert.Equal("Tip:购买后如未到账，请点击恢复购买", TextOf(S + "tip"));
         Assert.Null(Find(C + "ReStore"));
-        Engine.Click(C + "gold1/buyBtn"); Engine.Run(0.5f);
+        Engine.Click(C + buy); Engine.Run(0.5f);
         Assert.Null(Find(R + "storePanel1(Clone)"));
         Assert.Equal("支付取消", TextOf(Msg));
     }
@@ -155,6 +157,10 @@ public class PanelTests : GameTest
         Assert.Equal("2/75", TextOf(P + "jd/Text"));
         Assert.Equal(1, PlayerPrefs.GetInt("PageOpOver1_1"));
         Assert.NotNull(Find(P + "last"));
+        Engine.Click(P + "return");
+        GameManager.cur_level = 2;
+        Engine.Click(U + "Button_help");
+        Assert.Equal("1/75", TextOf(P + "jd/Text"));
     }
 
     [Theory] // helpPanel next: an unopened page costs a tip; out of tips -> FirstPayPanel, or the store after first pay

@@ -105,6 +105,9 @@ public class PurchaseAdTests : GameTest
         Engine.Click("Canvas_ui/Root/storePanel(Clone)/gold30");
         Assert.Equal("商品<30个金币>购买成功，感谢您的支持！", TextOf(Msg + "message"));
         Assert.Equal("X55", TextOf(Gold));
+        // Leaving goes through the backend: YunbuPay's SDK exits, HuaweiPay has no exit of its own.
+        GameManager.GetInstance().exit();
+        Assert.Equal(backend == typeof(YunbuPay), Engine.QuitRequested);
     }
 
     [Fact]
@@ -185,7 +188,7 @@ public class PurchaseAdTests : GameTest
         Assert.Null(Find("Canvas_ui/Root/NowShowADPanel(Clone)"));
     }
 
-    // Job 24 and the rule: the reward runs once, not again on the next Finished result (the idle ad).
+    // Job 24 and the rule: the reward runs once, only for a rewarded video played to the end, never on another ad's Finished result (the idle ad).
     [Fact]
     public void RewardedVideoRunsCallbackOnceOrSaysNotReady()
     {
@@ -194,11 +197,13 @@ public class PurchaseAdTests : GameTest
         GetInstance<ADManager>.Instance().PlayRewardedVideo(() => rewards++); // before ADManager.Start registers YunbuAD
         Assert.Equal("广告没有准备好，请稍后再试", TextOf(Msg + "message"));
         Engine.Run(1.5f);
-        Engine.Click("Canvas_ui/Root/homePanel/root/start_btn"); Engine.Run(1.5f);
+        Engine.Click("Canvas_ui/Root/homePanel/root/start_btn"); Engine.Run(32f);
         Assert.Equal(0, rewards);
         GetInstance<ADManager>.Instance().PlayRewardedVideo(() => rewards++);
         Engine.Step();
         Assert.Equal(1, rewards);
+        GetInstance<ADManager>.Instance().PlayRewardedVideo(() => rewards++);
+        GetInstance<YunbuAD>.Instance().onVideoResult("Skipped");
         Engine.Run(31f);
         Assert.Equal(1, rewards);
     }
