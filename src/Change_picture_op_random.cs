@@ -55,11 +55,20 @@ public class Change_picture_op_random : baseGuizi {
 		string ss = ans[PlayerPrefs.GetInt ("rundom_numb_1", 0)];
 		string[] infos = ss.Split (',');
 		a1 = int.Parse (infos [0]);
-		a2 = int.Parse (infos [1]);
-		a3 = int.Parse (infos [2]);
-		a4 = int.Parse (infos [3]);
-		// Only a1–a5 come from the answer string. a6–a9 keep their inspector values, so for
-		// btnCount above 5 they must be set by hand.
+		if (btnCount > 1)
+		{
+			a2 = int.Parse (infos [1]);
+		}
+		if (btnCount > 2)
+		{
+			a3 = int.Parse (infos [2]);
+		}
+		if (btnCount > 3)
+		{
+			a4 = int.Parse (infos [3]);
+		}
+		// Only a1–a5 come from the answer string, each only for a wheel in use. a6–a9 keep their
+		// inspector values, so for btnCount above 5 they must be set by hand.
 		if (btnCount > 4)
 		{
 			a5 = int.Parse (infos [4]);

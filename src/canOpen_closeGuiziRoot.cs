@@ -67,9 +67,8 @@ public class canOpen_closeGuiziRoot :baseGuizi
     {
         if (tr == close_btn)
         {
-            // The guard tests the inherited saveOpenInfoKey, while the write goes to saveRootInfo,
-            // so persistence depends on both being set.
-            if (saveOpenInfoKey != string.Empty)
+            // The new state is saved under saveRootInfo, the key Start reads it back from.
+            if (saveRootInfo != string.Empty)
             {
                 SQLManager.GetInstance().ChangeOPState(saveRootInfo, LevelInGame, sceneInGame, false);
             }
@@ -91,7 +90,7 @@ public class canOpen_closeGuiziRoot :baseGuizi
         }
         else if (tr == open_btn)
         {
-            if (saveOpenInfoKey != string.Empty)
+            if (saveRootInfo != string.Empty)
             {
                 SQLManager.GetInstance().ChangeOPState(saveRootInfo, LevelInGame, sceneInGame, true);
             }

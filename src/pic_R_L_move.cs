@@ -90,7 +90,7 @@ public class pic_R_L_move : baseGuizi
         }
         else
         {
-            item_btn2.gameObject.SetActive(false);
+            item_btn2?.gameObject.SetActive(false);
         }
         if (item_btn3 != null)
         {
@@ -98,7 +98,7 @@ public class pic_R_L_move : baseGuizi
             changePassWord(item_btn3.gameObject, lock3);
         }
         else {
-            item_btn3.gameObject.SetActive(false);
+            item_btn3?.gameObject.SetActive(false);
         }
         if (item_btn4 != null)
         {
@@ -106,7 +106,7 @@ public class pic_R_L_move : baseGuizi
             changePassWord(item_btn4.gameObject, lock4);
         }
         else {
-            item_btn4.gameObject.SetActive(false);
+            item_btn4?.gameObject.SetActive(false);
         }
         if (item_btn5 != null)
         {
@@ -115,7 +115,7 @@ public class pic_R_L_move : baseGuizi
         }
         else
         {
-            item_btn5.gameObject.SetActive(false);
+            item_btn5?.gameObject.SetActive(false);
         }
 
         mask2 = transform.Find("Image");

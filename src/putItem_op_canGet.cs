@@ -158,9 +158,8 @@ public class putItem_op_canGet:baseGuizi{
 
 		//拿着道具去点按钮
 		GameObject obj = gameSceneManager.instance.GetSelectOBJ ();
-		// This is a substring test on the whole string, so any held item whose name appears inside
-		// useItems passes, even part of a longer name.
-		if (obj != null&& useItems.Contains(obj.name)) {
+		// The held item must equal one of the comma-separated names in useItems.
+		if (obj != null&& System.Array.IndexOf(useItems.Split (','), obj.name) != -1) {
 			if (!GetCanOp()) {
 				if (cantOPEvent != null) {
 					cantOPEvent ();

@@ -80,11 +80,11 @@ public class putItem_op_combItem : baseGuizi
         //先进入加载OBJ
         for (int i = 0; i < itemRoot.childCount; i++)
         {
-            // The spot for the currently selected item is shown even before it is placed, as a
-            // preview; every other spot reflects the stored placed flag.
+            // The spot for the currently selected item starts hidden, ready for it to be placed;
+            // every other spot reflects the stored placed flag.
             if (putOBj != null && itemRoot.GetChild(i).name == putOBj.name)
             {
-                itemRoot.GetChild(i).gameObject.SetActive(true);
+                itemRoot.GetChild(i).gameObject.SetActive(false);
             }
             else
             {

@@ -171,7 +171,7 @@ public class PuzzleTests : GameTest
     public void Change_picture_op_random()
     {
         PlayerPrefs.SetInt("rundom_numb_1", 1);
-        Change_picture_op_random p = Place<Change_picture_op_random>(x => { x.btnCount = 1; x.MAXImage = 3; x.start1 = 1; x.ans = new[] { "2,0,0,0", "3,0,0,0" }; });
+        Change_picture_op_random p = Place<Change_picture_op_random>(x => { x.btnCount = 1; x.MAXImage = 3; x.start1 = 1; x.ans = new[] { "2", "3" }; });
         GameObject w1 = p.transform.Find("1").gameObject;
         Engine.Click(w1);
         Assert.False(p.完成后要打开的OBJ.activeSelf);
@@ -179,12 +179,14 @@ public class PuzzleTests : GameTest
         Assert.True(p.完成后要打开的OBJ.activeSelf);
     }
 
-    [Fact]
-    public void canOpen_closeGuiziRoot()
+    [Theory]
+    [InlineData("k")]
+    [InlineData("")]
+    public void canOpen_closeGuiziRoot(string key)
     {
         canOpen_closeGuiziRoot p = Place<canOpen_closeGuiziRoot>(x =>
         {
-            x.saveOpenInfoKey = "k"; x.saveRootInfo = "rootK"; x.The_GuiZiName = "g"; x.CallObjName = "scene5";
+            x.saveOpenInfoKey = key; x.saveRootInfo = "rootK"; x.The_GuiZiName = "g"; x.CallObjName = "scene5";
         });
         GameObject root = p.transform.Find("root").gameObject, g = p.transform.parent.Find("openGuiziRoot/g").gameObject;
         Assert.True(root.activeSelf);
@@ -424,18 +426,22 @@ public class PuzzleTests : GameTest
     public void putItem_op_canGet()
     {
         Sql.AddItem("key", 1, 1);
+        Sql.AddItem("redkey", 1, 1);
         Sql.AddItem("gem", 1, 1);
         putItem_op_canGet p = Place<putItem_op_canGet>(x =>
         {
-            x.useItems = "key,gem"; x.saveCanGetPutOpIndex = "s1";
+            x.useItems = "redkey,gem"; x.saveCanGetPutOpIndex = "s1";
             foreach (string s in new[] { "1", "2" })
             {
-                x.transform.Find("itemRoot/" + s + "/key").gameObject.SetActive(false);
+                x.transform.Find("itemRoot/" + s + "/redkey").gameObject.SetActive(false);
                 x.transform.Find("itemRoot/" + s + "/gem").gameObject.SetActive(false);
                 x.transform.Find("itemRoot/" + s).gameObject.SetActive(false);
             }
         });
         GameObject b1 = p.transform.Find("btn/1").gameObject, b2 = p.transform.Find("btn/2").gameObject;
+        Engine.Click(Bag + "key");
+        Engine.Click(b1);
+        Assert.False(p.transform.Find("itemRoot/1").gameObject.activeSelf);
         Engine.Click(Bag + "gem");
         Engine.Click(b1);
         Assert.Equal("gem,null", Sql.GetPutItemState_canGet("s1", 1, 5));
@@ -443,12 +449,12 @@ public class PuzzleTests : GameTest
         Engine.Click(b1);
         Engine.Run(1.1f);
         Assert.Equal(1, Sql.GetItemCount("gem"));
-        Engine.Click(Bag + "key");
+        Engine.Click(Bag + "redkey");
         Engine.Click(b1);
         Engine.Click(Bag + "gem");
         Engine.Click(b2);
         Assert.True(p.完成后要打开的OBJ.activeSelf);
-        Assert.Equal("key,gem", Sql.GetPutItemState_canGet("s1", 1, 5));
+        Assert.Equal("redkey,gem", Sql.GetPutItemState_canGet("s1", 1, 5));
     }
 
     [Fact]
@@ -469,8 +475,11 @@ public class PuzzleTests : GameTest
         Engine.Click(click);
         Assert.True(p.noNothingToPutOBJ.activeSelf);
         Engine.Click(Bag + "key");
+        p.gameObject.SetActive(false);
+        p.gameObject.SetActive(true);
         Engine.Click(click);
         Assert.True(p.transform.Find("itemRoot/key").gameObject.activeSelf);
+        Assert.True(Sql.GetPutItemState("key", 1, 5));
         Assert.False(p.完成后要打开的OBJ.activeSelf);
         Engine.Click(Bag + "gem");
         Engine.Click(click);
