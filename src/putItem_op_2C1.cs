@@ -98,6 +98,7 @@ public class putItem_op_2C1:baseGuizi{
 					if(animPut)
 					{
 						// 0.5s lets the 0.3s pop finish before opening.
+						isOver = true;
 						timerManager.GetInstance().addTimer(0.5f,over);
 					}
 					else

@@ -193,6 +193,7 @@ public class putItem_op_canGet:baseGuizi{
 			{
 				if(animPut)
 				{
+					isOver = true;
 					timerManager.GetInstance().addTimer(0.5f,over);
 				}
 				else
