@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 12-18 (coins, hints, progress: GameManager) and the rules they rest on.
+// Coins, hints, progress (GameManager) and the rules they rest on.
 public class GameManagerTests : GameTest
 {
     const string Ui = "Canvas_ui/Root/", Bar = Ui + "uiPanel/", Gold = Bar + "mask/root/Button_Gold/Text", Home = Ui + "homePanel/root/";
@@ -23,7 +23,7 @@ public class GameManagerTests : GameTest
         return Enumerable.Range(0, r.childCount).Count(i => r.GetChild(i).name == name);
     }
 
-    [Fact] // job 12
+    [Fact]
     public void ReqHelp12OpensStoreAndReqHelp11ChargesCoins()
     {
         Play();
@@ -73,7 +73,7 @@ public class GameManagerTests : GameTest
         Assert.Equal("1", TextOf(Bar + "Button_help/Text"));
     }
 
-    [Fact] // job 13
+    [Fact]
     public void GoldAndTipChanges_RefreshLabelsAndRaiseEvents()
     {
         Engine.LoadScene("home"); Engine.Run(1.5f);
@@ -89,7 +89,7 @@ public class GameManagerTests : GameTest
         Assert.Equal("X 5", TextOf(Ui + "storePanel(Clone)/myTips"));
     }
 
-    [Fact] // job 14
+    [Fact]
     public void HintPages_75OnLevel1_OpenedAndBoughtCounted()
     {
         PlayerPrefs.SetInt("PageOpOver1_3", 1); PlayerPrefs.SetInt("Tips5_1", 1);
@@ -103,7 +103,7 @@ public class GameManagerTests : GameTest
         Assert.Equal("75", TextOf(Bar + "Button_buyhelp/Text"));
     }
 
-    [Fact] // job 15: loadLevel
+    [Fact] // loadLevel
     public void LoadLevel_SavesTheLevel_AndMarksPassOverPastMaxLevel()
     {
         Engine.LoadScene("home"); Engine.Run(1.5f);
@@ -118,7 +118,7 @@ public class GameManagerTests : GameTest
         Assert.NotNull(Find("Canvas_scene/PanelRoot/scene27"));
     }
 
-    [Fact] // job 15: passLevel
+    [Fact] // passLevel
     public void PassLevel_UnlocksTheNextLevel_AndLoadsTheGivenOne()
     {
         Play();
@@ -130,7 +130,7 @@ public class GameManagerTests : GameTest
         Assert.Equal(3, PlayerPrefs.GetInt("curLevel", 0));
     }
 
-    [Fact] // job 15: passLevel_sly3
+    [Fact] // passLevel_sly3
     public void PassLevelSly3_UnlocksAndGoesThroughPassloading()
     {
         Play();
@@ -143,7 +143,7 @@ public class GameManagerTests : GameTest
         Assert.Equal(1, GameManager.cur_level);
     }
 
-    [Fact] // job 15: goHome (settings' home button)
+    [Fact] // goHome (settings' home button)
     public void GoHome_FromSettings_LoadsTheTitleScreen()
     {
         Play();
@@ -155,7 +155,7 @@ public class GameManagerTests : GameTest
         Assert.NotNull(Find(Ui + "homePanel"));
     }
 
-    [Fact] // job 15: clear
+    [Fact] // clear
     public void Clear_MovesCurPassLevelOneLevelAtATime()
     {
         GameManager.cur_level = 1; GM.clear();
@@ -165,7 +165,7 @@ public class GameManagerTests : GameTest
         Assert.Equal(2, PlayerPrefs.GetInt("curPassLevel", 0));
     }
 
-    [Fact] // job 15: Set/GetCurScene(TX)
+    [Fact] // Set/GetCurScene(TX)
     public void SavedSceneAndView_AreShownOnEnteringTheLevel()
     {
         Play();
@@ -177,7 +177,7 @@ public class GameManagerTests : GameTest
         Assert.Equal("Event_g1_chuanzhanrj", PlayerPrefs.GetString("curSceneTX_1"));
     }
 
-    [Fact] // job 15: events
+    [Fact] // events
     public void Events_SetThenAllDeleted()
     {
         GM.setEventIsOk("p1_7_血迹"); GM.setEventIsOk("s3_door");
@@ -189,7 +189,7 @@ public class GameManagerTests : GameTest
         Assert.Equal("", PlayerPrefs.GetString("allEvent"));
     }
 
-    [Fact] // job 15: CanShowFirstTip, GetPJState/SetPJState
+    [Fact] // CanShowFirstTip, GetPJState/SetPJState
     public void CanShowFirstTip_NeedsVideoAndRating()
     {
         GameManager.SetPJState();
@@ -214,7 +214,7 @@ public class GameManagerTests : GameTest
         Assert.Equal("second", TextOf(Ui + "messageBox(Clone)/root/message"));
     }
 
-    [Fact] // job 16: showWaiting/closeWaiting
+    [Fact] // showWaiting/closeWaiting
     public void Waiting_ClosesItselfAfterItsSeconds_OrOnCloseWaiting()
     {
         Play();
@@ -229,7 +229,7 @@ public class GameManagerTests : GameTest
         Assert.Null(Find(Ui + "waiting(Clone)"));
     }
 
-    [Fact] // job 16: showStore (settings' store button)
+    [Fact] // showStore (settings' store button)
     public void ShowStore_FromSettings()
     {
         Play();
@@ -258,7 +258,7 @@ public class GameManagerTests : GameTest
         Assert.Null(Find(Ui + "BuyTip(Clone)"));
     }
 
-    [Fact] // job 16: showFristPay
+    [Fact] // showFristPay
     public void ShowFirstPay_OnlyWhileNotBought()
     {
         Play();
@@ -270,7 +270,7 @@ public class GameManagerTests : GameTest
         Assert.Equal(1, GM.showCount_fristPayPanel);
     }
 
-    [Fact] // job 16: showSelep
+    [Fact] // showSelep
     public void ShowSleep_ThenTheTipAfterItsTime()
     {
         Play();
@@ -282,7 +282,7 @@ public class GameManagerTests : GameTest
         Assert.Equal(Tip22, TextOf(Ui + "tipPanel(Clone)/Text"));
     }
 
-    [Fact] // job 16: showDead
+    [Fact] // showDead
     public void ShowDead_CountsTheDeath_ReloadsScene1_ThenTalk6()
     {
         Play();
@@ -303,7 +303,7 @@ public class GameManagerTests : GameTest
         Assert.NotNull(Find(Ui + "homePanel"));
     }
 
-    [Fact] // job 17
+    [Fact]
     public void AdTimer_ShowsAnInterstitialEvery240s_UntilTheLevelIsLeft()
     {
         Play();
@@ -318,7 +318,7 @@ public class GameManagerTests : GameTest
         Assert.Null(Find(Ui + "NowShowADPanel(Clone)"));
     }
 
-    [Fact] // job 18 (offline: PanelTests.NoNetPanel_OfflineThenQuit)
+    [Fact] // offline: PanelTests.NoNetPanel_OfflineThenQuit
     public void Launch_RollsVariantsOnce_ReadsTheUpdate_ChinaPrompt()
     {
         Engine.Language = SystemLanguage.ChineseSimplified;

@@ -4,12 +4,12 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 26-32: the store, shop, redeem, help, settings and message panels.
+// The store, shop, redeem, help, settings and message panels.
 public class PanelTests : GameTest
 {
     const string R = "Canvas_ui/Root/", H = R + "homePanel/", U = R + "uiPanel/", Msg = R + "messageBox(Clone)/root/message";
 
-    [Fact] // job 26
+    [Fact]
     public void StorePanel_FromHome_FirstPayOnce_LabelsFollowEvents()
     {
         Engine.LoadScene("home"); Engine.Run(1.5f);
@@ -45,7 +45,7 @@ public class PanelTests : GameTest
         Assert.Equal(tips, PlayerPrefs.GetInt("TipsCount", 2));
     }
 
-    [Fact] // job 26: lookVedio; XiaoQiPay.init turns ads off, so a notice and the store stays open
+    [Fact] // lookVedio; XiaoQiPay.init turns ads off, so a notice and the store stays open
     public void StorePanel_LookVedioWithoutAds()
     {
         Engine.LoadScene("home"); Engine.Run(1.5f);
@@ -56,7 +56,7 @@ public class PanelTests : GameTest
         Assert.Null(Find(R + "ADPanel(Clone)"));
     }
 
-    [Theory] // job 27: storePanel1 (no view in Resources and no opener: the component on a blank load)
+    [Theory] // storePanel1 (no view in Resources and no opener: the component on a blank load)
     [InlineData("gold1/buyBtn")]
     [InlineData("firstPay/buyBtn")]
     public void StorePanel1_RowsAndPrices_BuyClosesIt(string buy)
@@ -78,7 +78,7 @@ public class PanelTests : GameTest
         Assert.Equal("支付取消", TextOf(Msg));
     }
 
-    [Fact] // job 27: shopPanel from the title screen's store button
+    [Fact] // shopPanel from the title screen's store button
     public void ShopPanel_FromStoreButton()
     {
         Engine.LoadScene("home"); Engine.Run(1.5f);
@@ -88,7 +88,7 @@ public class PanelTests : GameTest
         Assert.Equal("", TextOf(H + "shopPanel(Clone)/root/gold_btn/Text"));
     }
 
-    [Theory] // job 27: FirstPayPanel on a later visit; ok buys first pay, or "你已经买过一次了" once bought
+    [Theory] // FirstPayPanel on a later visit; ok buys first pay, or "你已经买过一次了" once bought
     [InlineData(0, "支付取消")]
     [InlineData(1, "你已经买过一次了")]
     public void FirstPayPanel_OkBuysOnlyOnce(int firstPay, string message)
@@ -101,7 +101,7 @@ public class PanelTests : GameTest
         Assert.Null(Find(H + "FirstPayPanel(Clone)"));
     }
 
-    [Fact] // job 27: BuyTip (GameManager.showBuyTip); ok buys all hints
+    [Fact] // BuyTip (GameManager.showBuyTip); ok buys all hints
     public void BuyTip_OkBuysAllHints()
     {
         Engine.LoadScene("home"); Engine.Run(1.5f);
@@ -114,7 +114,7 @@ public class PanelTests : GameTest
         Assert.Null(Find(R + "BuyTip(Clone)"));
     }
 
-    [Fact] // job 28: the redeem server refuses the code
+    [Fact] // the redeem server refuses the code
     public void Jihuoma_CodeRefusedByServer()
     {
         Engine.LoadScene("home"); Engine.Run(1.5f);
@@ -141,7 +141,7 @@ public class PanelTests : GameTest
         Assert.NotNull(Find(H + "jihuomaPanel(Clone)"));
     }
 
-    [Fact] // job 29: helpPanel opens at the first page not done; changeCurPage marks a page done
+    [Fact] // helpPanel opens at the first page not done; changeCurPage marks a page done
     public void HelpPanel_OpensAtFirstUndonePage()
     {
         Engine.LoadScene("home"); Engine.Run(1.5f);
@@ -182,7 +182,7 @@ public class PanelTests : GameTest
         Assert.NotNull(Find(R + opened));
     }
 
-    [Fact] // job 29: helpPanel_buy pages through the bought pages
+    [Fact] // helpPanel_buy pages through the bought pages
     public void HelpPanelBuy_PagesThroughBoughtPages()
     {
         PlayerPrefs.SetInt("Tips1_1", 1);
@@ -201,7 +201,7 @@ public class PanelTests : GameTest
         Assert.Equal(2, PlayerPrefs.GetInt("new_showPage_buy1"));
     }
 
-    [Fact] // job 30: setingPanel from the settings button: free hint off -> notice, voice -> voicePanel
+    [Fact] // setingPanel from the settings button: free hint off -> notice, voice -> voicePanel
     public void SetingPanel_FreeTipNoticeAndVoice()
     {
         Engine.LoadScene("home"); Engine.Run(1.5f);
@@ -214,7 +214,7 @@ public class PanelTests : GameTest
         Assert.NotNull(Find(R + "voicePanel(Clone)"));
     }
 
-    [Fact] // job 30: voicePanel sliders set the music and effect volumes
+    [Fact] // voicePanel sliders set the music and effect volumes
     public void VoicePanel_SlidersSetVolumes()
     {
         Engine.LoadScene("home"); Engine.Run(1.5f);
@@ -245,7 +245,7 @@ public class PanelTests : GameTest
         Assert.Equal(0.25f, Find("audioManager").GetComponent<AudioSource>().volume);
     }
 
-    [Fact] // job 30: CJPanel marks the achievements WRText reads from MyData.txt
+    [Fact] // CJPanel marks the achievements WRText reads from MyData.txt
     public void CJPanel_AchievementsFromMyData()
     {
         File.WriteAllLines(Path.Combine(Engine.DataPath, "MyData.txt"), new[] { "1", "0", "0", "0", "0", "0", "0" });
@@ -260,7 +260,7 @@ public class PanelTests : GameTest
         Assert.Equal("成就二", TextOf(C + "cj2/miaoshu"));
     }
 
-    [Fact] // job 30: DSPanel from the title screen's sport button; reShow after a tip
+    [Fact] // DSPanel from the title screen's sport button; reShow after a tip
     public void DSPanel_FromSportButton()
     {
         Engine.LoadScene("home"); Engine.Run(1.5f);
@@ -275,7 +275,7 @@ public class PanelTests : GameTest
         Assert.Equal("感谢您的打赏支持！", TextOf(D + "2/js"));
     }
 
-    [Fact] // job 30: JSPanel's five pages (no view in Resources and no opener: the component on a blank load)
+    [Fact] // JSPanel's five pages (no view in Resources and no opener: the component on a blank load)
     public void JSPanel_FivePages()
     {
         Engine.LoadScene("home"); Engine.Run(1.5f);
@@ -292,7 +292,7 @@ public class PanelTests : GameTest
         Assert.Null(Find(R + "JSPanel(Clone)"));
     }
 
-    [Fact] // job 30: PJPanel (no view, no opener: blank load with its texts); goto opens the rating page
+    [Fact] // PJPanel (no view, no opener: blank load with its texts); goto opens the rating page
     public void PJPanel_GotoOpensRatingPage()
     {
         Engine.LoadScene("home"); Engine.Run(1.5f);
@@ -311,7 +311,7 @@ public class PanelTests : GameTest
         Assert.Null(Find(R + "PJPanel(Clone)"));
     }
 
-    [Fact] // jobs 8 + 30: the overlay's gold and video buttons open the ADPanel view (LookVedioPanel); rating sets hasPJ and is off next time
+    [Fact] // the overlay's gold and video buttons open the ADPanel view (LookVedioPanel); rating sets hasPJ and is off next time
     public void LookVedioPanel_RatingOnce()
     {
         Engine.LoadScene("game"); Engine.Run(1.5f);
@@ -331,7 +331,7 @@ public class PanelTests : GameTest
         Assert.Null(Find(U + "ADPanel(Clone)"));
     }
 
-    [Fact] // job 31: the interstitial notice (ADManager.showInter, as the ad timer calls it)
+    [Fact] // the interstitial notice (ADManager.showInter, as the ad timer calls it)
     public void NowShowADPanel_RemoveAdsAndGoOn()
     {
         Engine.LoadScene("home"); Engine.Run(1.5f);
@@ -346,7 +346,7 @@ public class PanelTests : GameTest
         Assert.Null(Find(R + "NowShowADPanel(Clone)"));
     }
 
-    [Fact] // jobs 18 + 31: offline, noNetPanel opens, the update file is not read, a redeem code takes the error branch; leaveGame quits
+    [Fact] // offline, noNetPanel opens, the update file is not read, a redeem code takes the error branch; leaveGame quits
     public void NoNetPanel_OfflineThenQuit()
     {
         Engine.Reachability = NetworkReachability.NotReachable;
@@ -365,7 +365,7 @@ public class PanelTests : GameTest
         Assert.True(Engine.QuitRequested);
     }
 
-    [Fact] // job 31: the phone's version answer opens upDataPanel; ok opens the new apk
+    [Fact] // the phone's version answer opens upDataPanel; ok opens the new apk
     public void UpDataPanel_OpensUpdateAddress()
     {
         Engine.LoadScene("home"); Engine.Run(1.5f);
@@ -378,7 +378,7 @@ public class PanelTests : GameTest
         Assert.Null(Find(R + "upDataPanel(Clone)"));
     }
 
-    [Fact] // job 31: moreGamePanel (homePanel.callbc) lists the games; an icon or its goto opens the game
+    [Fact] // moreGamePanel (homePanel.callbc) lists the games; an icon or its goto opens the game
     public void MoreGamePanel_ListAndOpenGames()
     {
         Engine.LoadScene("home"); Engine.Run(1.5f);
@@ -395,7 +395,7 @@ public class PanelTests : GameTest
         Assert.Contains("OpenURL: http://www.studio.example/game3", log.ToString());
     }
 
-    [Fact] // job 31: gotoChina on a first run in Chinese: ok opens the apk address, no quits
+    [Fact] // gotoChina on a first run in Chinese: ok opens the apk address, no quits
     public void GotoChina_OkOpensApkNoQuits()
     {
         Engine.LoadScene("home"); Engine.Run(1.5f);
@@ -408,7 +408,7 @@ public class PanelTests : GameTest
         Assert.True(Engine.QuitRequested);
     }
 
-    [Fact] // job 32: messageBoxHaveCB (GameManager.showMessageHaveCB): ok runs the callback and closes
+    [Fact] // messageBoxHaveCB (GameManager.showMessageHaveCB): ok runs the callback and closes
     public void MessageBoxHaveCB_OkRunsCallback()
     {
         Engine.LoadScene("home"); Engine.Run(1.5f);
@@ -421,7 +421,7 @@ public class PanelTests : GameTest
         Assert.Null(Find(R + "messageBoxHaveCB(Clone)"));
     }
 
-    [Fact] // job 32: messageBox (no view of its own, no opener: the component on a blank object); shop shows waiting
+    [Fact] // messageBox (no view of its own, no opener: the component on a blank object); shop shows waiting
     public void MessageBox_GotoShopShowsWaiting()
     {
         Engine.LoadScene("home"); Engine.Run(1.5f);
@@ -434,7 +434,7 @@ public class PanelTests : GameTest
         Assert.Null(Find(R + "messageBox"));
     }
 
-    [Fact] // job 32: showGX: about slides the panel in, close slides it back and hides it
+    [Fact] // showGX: about slides the panel in, close slides it back and hides it
     public void ShowGX_AboutSlidesInAndOut()
     {
         Engine.LoadScene("home"); Engine.Run(1.5f);

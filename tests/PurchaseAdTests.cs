@@ -42,7 +42,7 @@ public class PurchaseAdTests : GameTest
         Assert.Equal("30个金币", PayManager.productBoby["3"]);
     }
 
-    // Jobs 20 + the unpaid rule: Failed closes the waiting panel, "支付取消", ADPanel, nothing given.
+    // A purchase and the unpaid rule: Failed closes the waiting panel, "支付取消", ADPanel, nothing given.
     [Fact]
     public void UnpaidPurchaseFailsWithCancelMessageAndADPanel()
     {
@@ -160,7 +160,7 @@ public class PurchaseAdTests : GameTest
         Assert.NotNull(Find("Canvas_ui/Root/NowShowADPanel(Clone)"));
     }
 
-    // Job 23: an interstitial asked before any provider is registered retries each second.
+    // An interstitial asked before any provider is registered retries each second.
     [Fact]
     public void InterstitialNotReadyRetriesEachSecond()
     {
@@ -188,7 +188,7 @@ public class PurchaseAdTests : GameTest
         Assert.Null(Find("Canvas_ui/Root/NowShowADPanel(Clone)"));
     }
 
-    // Job 24 and the rule: the reward runs once, only for a rewarded video played to the end, never on another ad's Finished result (the idle ad).
+    // The rewarded video: the reward runs once, only for a rewarded video played to the end, never on another ad's Finished result (the idle ad).
     [Fact]
     public void RewardedVideoRunsCallbackOnceOrSaysNotReady()
     {

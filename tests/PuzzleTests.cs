@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Puzzles (jobs 38-39): each placed as a room places it, solved or refused through its own buttons.
+// Puzzles: each placed as a room places it, solved or refused through its own buttons.
 public class PuzzleTests : GameTest
 {
     const string Bag = "Canvas_ui/Root/uiPanel/itemRoot/root/Viewport/root/";
