@@ -52,8 +52,8 @@ public class Change_picture_op_random : baseGuizi {
 
 		// The saved index chooses which answer set applies, so it must be below ans.Length. Each
 		// entry is comma-separated, for example "2,4,1,3".
-		string ss = ans[PlayerPrefs.GetInt ("rundom_numb_1", 0)];
-		string[] infos = ss.Split (',');
+		string answer = ans[PlayerPrefs.GetInt ("rundom_numb_1", 0)];
+		string[] infos = answer.Split (',');
 		a1 = int.Parse (infos [0]);
 		if (btnCount > 1)
 		{

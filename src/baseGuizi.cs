@@ -158,16 +158,16 @@ public class baseGuizi : MonoBehaviour {
 		// matches what is shown. Deactivating a linked baseGuizi runs its own OnDisable, so the
 		// close cascades down.
 		if(关闭后页会关闭的物体列表.Length>0){
-			for(int a=0;a<关闭后页会关闭的物体列表.Length;a++){
-				if(关闭后页会关闭的物体列表[a] != null){
+			for(int i=0;i<关闭后页会关闭的物体列表.Length;i++){
+				if(关闭后页会关闭的物体列表[i] != null){
 					string saveOpenInfoKey2 = "";
-					if(关闭后页会关闭的物体列表[a].GetComponent<baseGuizi>() != null){
-						saveOpenInfoKey2 = 关闭后页会关闭的物体列表[a].GetComponent<baseGuizi>().saveOpenInfoKey;
+					if(关闭后页会关闭的物体列表[i].GetComponent<baseGuizi>() != null){
+						saveOpenInfoKey2 = 关闭后页会关闭的物体列表[i].GetComponent<baseGuizi>().saveOpenInfoKey;
 					}
 					if(saveOpenInfoKey2 != ""){
 						SQLManager.GetInstance().ChangeOPState(saveOpenInfoKey2, LevelInGame, sceneInGame, false);
 					}
-					关闭后页会关闭的物体列表[a].gameObject.SetActive(false);
+					关闭后页会关闭的物体列表[i].gameObject.SetActive(false);
 				}
 			}
 		}
@@ -252,9 +252,9 @@ public class baseGuizi : MonoBehaviour {
 			if(customPath){
 				CallObj = GameObject.Find(CallObjName);
 			}else{
-				Transform tr2 = PanelManager.GetInstance().GetPanel(CallObjName);
-				if(tr2 != null){
-					CallObj = tr2.gameObject;
+				Transform panel = PanelManager.GetInstance().GetPanel(CallObjName);
+				if(panel != null){
+					CallObj = panel.gameObject;
 				}
 			}
 
@@ -314,123 +314,122 @@ public class baseGuizi : MonoBehaviour {
 	}
 
 	private bool GetSaveData(){
-		bool b1, b2, b3, b4;
+		bool pass1, pass2, pass3, pass4;
 
-		object obj1;
+		int value1;
 		if(checkString1 != ""){
 			string[] tempStrings = checkString1.Split(',');
-			int Ln ;
-			int Sn;
-			int Tn;
+			int level ;
+			int scene;
+			int index;
 			// A check string with two parts means "scene,index" in the current level, and one with
 			// three parts means "level,scene,index". So "3,5" reads index 5 of scene 3 in
 			// GameManager.cur_level. A part that is not a number makes int.Parse throw.
 			if(tempStrings.Length == 2){
-				Ln = GameManager.cur_level;
-				Sn = int.Parse(tempStrings[0]);
-				Tn = int.Parse(tempStrings[1]);
+				level = GameManager.cur_level;
+				scene = int.Parse(tempStrings[0]);
+				index = int.Parse(tempStrings[1]);
 			}else{
-				Ln = int.Parse(tempStrings[0]);
-				Sn = int.Parse(tempStrings[1]);
-				Tn = int.Parse(tempStrings[2]);
+				level = int.Parse(tempStrings[0]);
+				scene = int.Parse(tempStrings[1]);
+				index = int.Parse(tempStrings[2]);
 			}
 
-			obj1 = SQLManager.GetInstance().GetOverGuiZi(Ln,Sn,Tn);
+			value1 = SQLManager.GetInstance().GetOverGuiZi(level,scene,index);
 		}else{
-			obj1 = 1;
+			value1 = 1;
 			print("没有校验参数！！");
 		}
 
-		object obj2;
+		int value2;
 		if(checkString2 != ""){
 			string[] tempStrings = checkString2.Split(',');
-			int Ln ;
-			int Sn;
-			int Tn;
+			int level ;
+			int scene;
+			int index;
 			if(tempStrings.Length == 2){
-				Ln = GameManager.cur_level;
-				Sn = int.Parse(tempStrings[0]);
-				Tn = int.Parse(tempStrings[1]);
+				level = GameManager.cur_level;
+				scene = int.Parse(tempStrings[0]);
+				index = int.Parse(tempStrings[1]);
 			}else{
-				Ln = int.Parse(tempStrings[0]);
-				Sn = int.Parse(tempStrings[1]);
-				Tn = int.Parse(tempStrings[2]);
+				level = int.Parse(tempStrings[0]);
+				scene = int.Parse(tempStrings[1]);
+				index = int.Parse(tempStrings[2]);
 			}
-			obj2 = SQLManager.GetInstance().GetOverGuiZi(Ln,Sn,Tn);
+			value2 = SQLManager.GetInstance().GetOverGuiZi(level,scene,index);
 		}else{
-			obj2 = 1;
+			value2 = 1;
 		}
 
-		object obj3;
+		int value3;
 		if(checkString3 != ""){
 			string[] tempStrings = checkString3.Split(',');
-			int Ln ;
-			int Sn;
-			int Tn;
+			int level ;
+			int scene;
+			int index;
 			if(tempStrings.Length == 2){
-				Ln = GameManager.cur_level;
-				Sn = int.Parse(tempStrings[0]);
-				Tn = int.Parse(tempStrings[1]);
+				level = GameManager.cur_level;
+				scene = int.Parse(tempStrings[0]);
+				index = int.Parse(tempStrings[1]);
 			}else{
-				Ln = int.Parse(tempStrings[0]);
-				Sn = int.Parse(tempStrings[1]);
-				Tn = int.Parse(tempStrings[2]);
+				level = int.Parse(tempStrings[0]);
+				scene = int.Parse(tempStrings[1]);
+				index = int.Parse(tempStrings[2]);
 			}
-			obj3 = SQLManager.GetInstance().GetOverGuiZi(Ln,Sn,Tn);
+			value3 = SQLManager.GetInstance().GetOverGuiZi(level,scene,index);
 		}else{
-			obj3 = 1;
+			value3 = 1;
 			print("没有校验参数！！");
 		}
 
-		object obj4;
+		int value4;
 		if(checkString4 != ""){
 			string[] tempStrings = checkString4.Split(',');
-			int Ln ;
-			int Sn;
-			int Tn;
+			int level ;
+			int scene;
+			int index;
 			if(tempStrings.Length == 2){
-				Ln = GameManager.cur_level;
-				Sn = int.Parse(tempStrings[0]);
-				Tn = int.Parse(tempStrings[1]);
+				level = GameManager.cur_level;
+				scene = int.Parse(tempStrings[0]);
+				index = int.Parse(tempStrings[1]);
 			}else{
-				Ln = int.Parse(tempStrings[0]);
-				Sn = int.Parse(tempStrings[1]);
-				Tn = int.Parse(tempStrings[2]);
+				level = int.Parse(tempStrings[0]);
+				scene = int.Parse(tempStrings[1]);
+				index = int.Parse(tempStrings[2]);
 			}
-			obj4 = SQLManager.GetInstance().GetOverGuiZi(Ln,Sn,Tn);
+			value4 = SQLManager.GetInstance().GetOverGuiZi(level,scene,index);
 		}else{
-			obj4 = 1;
+			value4 = 1;
 			print("没有校验参数！！");
 		}
 
-		// The unboxing cast only works if GetOverGuiZi returns a boxed int. Any value of 1 or more
-		// counts as done.
-		if((int)obj1 < 1){
-			b1 = false;
+		// Any value of 1 or more counts as done.
+		if(value1 < 1){
+			pass1 = false;
 		}else{
-			b1 = true;
+			pass1 = true;
 		}
 
-		if((int)obj2 < 1){
-			b2 = false;
+		if(value2 < 1){
+			pass2 = false;
 		}else{
-			b2 = true;
+			pass2 = true;
 		}
 
-		if((int)obj3 < 1){
-			b3 = false;
+		if(value3 < 1){
+			pass3 = false;
 		}else{
-			b3 = true;
+			pass3 = true;
 		}
 
-		if((int)obj4 < 1){
-			b4 = false;
+		if(value4 < 1){
+			pass4 = false;
 		}else{
-			b4 = true;
+			pass4 = true;
 		}
 
 		// All four slots must pass, and empty slots always do.
-		if(b1 && b2 && b3 && b4){
+		if(pass1 && pass2 && pass3 && pass4){
 			return true;
 		}else{
 			return false;
@@ -438,34 +437,34 @@ public class baseGuizi : MonoBehaviour {
 	}
 	private bool GetSceneData(){
 
-		bool b1, b2, b3, b4;
+		bool pass1, pass2, pass3, pass4;
 		// An empty panel name counts as passed. A named panel that is not loaded yet makes getbool
 		// return false.
 		if(checkTrans1!=""){
 			Transform tr1 = PanelManager.GetInstance().GetPanel(checkTrans1);
-			b1 = getbool(tr1, checkbool1);
+			pass1 = getbool(tr1, checkbool1);
 		}else{
-			b1 = true;
+			pass1 = true;
 		}
 		if(checkTrans2!=""){
 			Transform tr2 = PanelManager.GetInstance().GetPanel(checkTrans2);
-			b2 = getbool(tr2, checkbool2);
+			pass2 = getbool(tr2, checkbool2);
 		}else{
-			b2 = true;
+			pass2 = true;
 		}
 		if(checkTrans3!=""){
 			Transform tr3 = PanelManager.GetInstance().GetPanel(checkTrans3);
-			b3 = getbool(tr3, checkbool3);
+			pass3 = getbool(tr3, checkbool3);
 		}else{
-			b3 = true;
+			pass3 = true;
 		}
 		if(checkTrans4!=""){
 			Transform tr4 = PanelManager.GetInstance().GetPanel(checkTrans4);
-			b4 = getbool(tr4, checkbool4);
+			pass4 = getbool(tr4, checkbool4);
 		}else{
-			b4 = true;
+			pass4 = true;
 		}
-		if(b1 && b2 && b3 && b4){
+		if(pass1 && pass2 && pass3 && pass4){
 			return true;
 		}else{
 			return false;
@@ -554,12 +553,12 @@ public class baseGuizi : MonoBehaviour {
 
 		// The format is "level,scene,index", and that slot is saved as done (1).
 		if(overChangeValue_inOtherScene != ""){
-			string[] temp = overChangeValue_inOtherScene.Split(',');
-			SQLManager.GetInstance().SaveOverGuiZi(int.Parse(temp[0]),int.Parse(temp[1]),int.Parse(temp[2]), 1);
+			string[] parts = overChangeValue_inOtherScene.Split(',');
+			SQLManager.GetInstance().SaveOverGuiZi(int.Parse(parts[0]),int.Parse(parts[1]),int.Parse(parts[2]), 1);
 		}
 		if(完成后要打开的OBJ != null){
 			完成后要打开的OBJ.gameObject.SetActive(true);
-			string a1 = "";
+			string guiziName = "";
 			string saveOpenInfoKey2 = "";
 			if(完成后要打开的OBJ.GetComponent<baseGuizi>() != null){
 				// The pop-in plays only for panels the player can close. Scale and alpha snap to
@@ -571,7 +570,7 @@ public class baseGuizi : MonoBehaviour {
 					完成后要打开的OBJ.transform.DOScale(1,0.5f)
 						.SetEase(Ease.OutBack);
 				}
-				a1 = 完成后要打开的OBJ.GetComponent<baseGuizi>().GuiziName;
+				guiziName = 完成后要打开的OBJ.GetComponent<baseGuizi>().GuiziName;
 				saveOpenInfoKey2 = 完成后要打开的OBJ.GetComponent<baseGuizi>().saveOpenInfoKey;
 				if(完成后要打开的OBJ.GetComponent<baseGuizi>().playAudio){
 					if(完成后要打开的OBJ.GetComponent<baseGuizi>().openVoice == ""){
@@ -581,10 +580,10 @@ public class baseGuizi : MonoBehaviour {
 					}
 				}
 			}
-			if(a1 != ""){
+			if(guiziName != ""){
 				// The opened panel's state is saved under this panel's level and scene, not its
 				// own.
-				SQLManager.GetInstance().ChangeGuiZiState(a1, LevelInGame, sceneInGame, true);
+				SQLManager.GetInstance().ChangeGuiZiState(guiziName, LevelInGame, sceneInGame, true);
 			}
 			if(saveOpenInfoKey2 != ""){
 				SQLManager.GetInstance().ChangeOPState(saveOpenInfoKey2, LevelInGame, sceneInGame, true);
@@ -592,7 +591,7 @@ public class baseGuizi : MonoBehaviour {
 		}
 		if(完成后要打开的OBJ2 != null){
 			完成后要打开的OBJ2.gameObject.SetActive(true);
-			string a1 = "";
+			string guiziName = "";
 			string saveOpenInfoKey2 = "";
 			if(完成后要打开的OBJ2.GetComponent<baseGuizi>() != null){
 				if(完成后要打开的OBJ2.GetComponent<baseGuizi>().isCanClose ||  完成后要打开的OBJ2.GetComponent<baseGuizi>().closeBtnClose){
@@ -602,7 +601,7 @@ public class baseGuizi : MonoBehaviour {
 					完成后要打开的OBJ2.transform.DOScale(1,0.5f)
 						.SetEase(Ease.OutBack);
 				}
-				a1 = 完成后要打开的OBJ2.GetComponent<baseGuizi>().GuiziName;
+				guiziName = 完成后要打开的OBJ2.GetComponent<baseGuizi>().GuiziName;
 				saveOpenInfoKey2 =完成后要打开的OBJ2.GetComponent<baseGuizi>().saveOpenInfoKey;
 				if(完成后要打开的OBJ2.GetComponent<baseGuizi>().playAudio){
 					if(完成后要打开的OBJ2.GetComponent<baseGuizi>().openVoice == ""){
@@ -612,8 +611,8 @@ public class baseGuizi : MonoBehaviour {
 					}
 				}
 			}
-			if(a1 != ""){
-				SQLManager.GetInstance().ChangeGuiZiState(a1, LevelInGame, sceneInGame, true);
+			if(guiziName != ""){
+				SQLManager.GetInstance().ChangeGuiZiState(guiziName, LevelInGame, sceneInGame, true);
 			}
 			if(saveOpenInfoKey2 != ""){
 				SQLManager.GetInstance().ChangeOPState(saveOpenInfoKey2, LevelInGame, sceneInGame, true);
@@ -621,7 +620,7 @@ public class baseGuizi : MonoBehaviour {
 		}
 		if(完成后要打开的OBJ3 != null){
 			完成后要打开的OBJ3.gameObject.SetActive(true);
-			string a1 = "";
+			string guiziName = "";
 			string saveOpenInfoKey2 = "";
 			if(完成后要打开的OBJ3.GetComponent<baseGuizi>() != null){
 				if(完成后要打开的OBJ3.GetComponent<baseGuizi>().isCanClose || 完成后要打开的OBJ3.GetComponent<baseGuizi>().closeBtnClose){
@@ -631,7 +630,7 @@ public class baseGuizi : MonoBehaviour {
 					完成后要打开的OBJ3.transform.DOScale(1,0.5f)
 						.SetEase(Ease.OutBack);
 				}
-				a1 = 完成后要打开的OBJ3.GetComponent<baseGuizi>().GuiziName;
+				guiziName = 完成后要打开的OBJ3.GetComponent<baseGuizi>().GuiziName;
 				saveOpenInfoKey2 =完成后要打开的OBJ3.GetComponent<baseGuizi>().saveOpenInfoKey;
 				if(完成后要打开的OBJ3.GetComponent<baseGuizi>().playAudio){
 					if(完成后要打开的OBJ3.GetComponent<baseGuizi>().openVoice == ""){
@@ -641,8 +640,8 @@ public class baseGuizi : MonoBehaviour {
 					}
 				}
 			}
-			if(a1 != ""){
-				SQLManager.GetInstance().ChangeGuiZiState(a1, LevelInGame, sceneInGame, true);
+			if(guiziName != ""){
+				SQLManager.GetInstance().ChangeGuiZiState(guiziName, LevelInGame, sceneInGame, true);
 			}
 			if(saveOpenInfoKey2 != ""){
 				SQLManager.GetInstance().ChangeOPState(saveOpenInfoKey2, LevelInGame, sceneInGame, true);
@@ -673,14 +672,14 @@ public class baseGuizi : MonoBehaviour {
 		}
 		if(CallOverMethodString != "")
 		{
-			string[] temp = CallOverMethodString.Split(',');
+			string[] parts = CallOverMethodString.Split(',');
 			// For example "2,4,7" saves level 2, scene 4, index 7 as done. If "scene4" is found
 			// and level 2 is the current level, it then sends "Over7" to it.
-			SQLManager.GetInstance().SaveOverGuiZi(int.Parse(temp[0]),int.Parse(temp[1]),int.Parse(temp[2]),1);
+			SQLManager.GetInstance().SaveOverGuiZi(int.Parse(parts[0]),int.Parse(parts[1]),int.Parse(parts[2]),1);
 
-			GameObject obj = gameSceneManager.instance.FindGlobalOBJ("scene"+int.Parse(temp[1]));
-			if(obj != null && int.Parse(temp[0])==GameManager.GetInstance().GetCurLevel()){
-				obj.SendMessage("Over"+int.Parse(temp[2]));
+			GameObject scene = gameSceneManager.instance.FindGlobalOBJ("scene"+int.Parse(parts[1]));
+			if(scene != null && int.Parse(parts[0])==GameManager.GetInstance().GetCurLevel()){
+				scene.SendMessage("Over"+int.Parse(parts[2]));
 			}
 		}
 
@@ -693,9 +692,9 @@ public class baseGuizi : MonoBehaviour {
 			if(CallOverChange_flase_value_index != 0)
 				CallObj.SendMessage("ChangeValueToFlase",CallOverChange_flase_value_index);
 			if(guiziPath != ""){
-				Transform tt = CallObj.transform.Find(guiziPath);
-				if(tt!=null){
-					tt.gameObject.SetActive(true);
+				Transform guizi = CallObj.transform.Find(guiziPath);
+				if(guizi!=null){
+					guizi.gameObject.SetActive(true);
 					// Only null is skipped here, so an empty GuiziName is still passed to the
 					// save.
 					if(GuiziName != null){
@@ -706,9 +705,9 @@ public class baseGuizi : MonoBehaviour {
 				}
 			}
 			if(Over_close_guiziPath != ""){
-				Transform tt = CallObj.transform.Find(Over_close_guiziPath);
-				if(tt!=null){
-					tt.gameObject.SetActive(false);
+				Transform guizi = CallObj.transform.Find(Over_close_guiziPath);
+				if(guizi!=null){
+					guizi.gameObject.SetActive(false);
 					if(GuiziName != null){
 						SQLManager.GetInstance().ChangeGuiZiState(GuiziName, LevelInGame, sceneInGame, false);
 					}
@@ -722,21 +721,21 @@ public class baseGuizi : MonoBehaviour {
 		}
 		if(overDesotryItemName != ""){
 			// This takes a comma-separated list of item names, and each one is used in turn.
-			string[] temp = overDesotryItemName.Split(',');
-			for(int i=0;i<temp.Length;i++){
-				gameSceneManager.instance.useItem(temp[i], true);
+			string[] itemNames = overDesotryItemName.Split(',');
+			for(int i=0;i<itemNames.Length;i++){
+				gameSceneManager.instance.useItem(itemNames[i], true);
 			}
 		}
 		if(Overed_Dont_Open_guizi_string != ""){
 			// Each entry is "name~scene~level" and entries are separated by '|'. The save is
 			// always written, but the button in the scene only changes when that scene is loaded
 			// and its level is the current one.
-			string[] aa = Overed_Dont_Open_guizi_string.Split('|');
-			for(int i = 0; i<aa.Length;i++){
-				string[] bb = aa[i].Split('~');
-				int sceneIndex_ = int.Parse(bb[1]);
-				int levelIndex_ = int.Parse(bb[2]);
-				string guiziName = bb[0];
+			string[] entries = Overed_Dont_Open_guizi_string.Split('|');
+			for(int i = 0; i<entries.Length;i++){
+				string[] parts = entries[i].Split('~');
+				int sceneIndex_ = int.Parse(parts[1]);
+				int levelIndex_ = int.Parse(parts[2]);
+				string guiziName = parts[0];
 
 				SQLManager.GetInstance().addDontCanOpenName(guiziName,sceneIndex_,levelIndex_);
 				GameObject scene = gameSceneManager.instance.FindGlobalOBJ("scene"+sceneIndex_);
@@ -747,12 +746,12 @@ public class baseGuizi : MonoBehaviour {
 			}
 		}
 		if(Overed_Open_guizi_string != ""){
-			string[] dd = Overed_Open_guizi_string.Split('|');
-			for(int i = 0; i<dd.Length;i++){
-				string[] cc = dd[i].Split('~');
-				int sceneIndex_ = int.Parse(cc[1]);
-				int levelIndex_ = int.Parse(cc[2]);
-				string guiziName = cc[0];
+			string[] entries = Overed_Open_guizi_string.Split('|');
+			for(int i = 0; i<entries.Length;i++){
+				string[] parts = entries[i].Split('~');
+				int sceneIndex_ = int.Parse(parts[1]);
+				int levelIndex_ = int.Parse(parts[2]);
+				string guiziName = parts[0];
 
 				SQLManager.GetInstance().addCanOpenName(guiziName,sceneIndex_,levelIndex_);
 				GameObject scene = gameSceneManager.instance.FindGlobalOBJ("scene"+sceneIndex_);
@@ -805,36 +804,36 @@ public class baseGuizi : MonoBehaviour {
 		}
 
 		if(OverOpenOtherGUiziChild != ""){
-			string[] aa = OverOpenOtherGUiziChild.Split('|');
-			for(int i = 0; i< aa.Length; i++){
+			string[] entries = OverOpenOtherGUiziChild.Split('|');
+			for(int i = 0; i< entries.Length; i++){
 				// Each entry is "key", "key,scene" or "key,scene,level". Parts that are left out
 				// take this panel's own scene and level.
-				string[] bb = aa[i].Split(',');
+				string[] parts = entries[i].Split(',');
 				int temp_level = LevelInGame;
 				int temp_scene = sceneInGame;
-				if(bb.Length == 2){
-					temp_scene = int.Parse(bb[1]);
-				}else if(bb.Length == 3){
-					temp_scene = int.Parse(bb[1]);
-					temp_level = int.Parse(bb[2]);
+				if(parts.Length == 2){
+					temp_scene = int.Parse(parts[1]);
+				}else if(parts.Length == 3){
+					temp_scene = int.Parse(parts[1]);
+					temp_level = int.Parse(parts[2]);
 				}
-				SQLManager.GetInstance().ChangeOPState(bb[0], temp_level, temp_scene, true);
+				SQLManager.GetInstance().ChangeOPState(parts[0], temp_level, temp_scene, true);
 			}
 
 		}
 		if(OverCloseOtherGUiziChild != ""){
-			string[] aa = OverCloseOtherGUiziChild.Split('|');
-			for(int i = 0; i< aa.Length; i++){
-				string[] bb = aa[i].Split(',');
+			string[] entries = OverCloseOtherGUiziChild.Split('|');
+			for(int i = 0; i< entries.Length; i++){
+				string[] parts = entries[i].Split(',');
 				int temp_level = LevelInGame;
 				int temp_scene = sceneInGame;
-				if(bb.Length == 2){
-					temp_scene = int.Parse(bb[1]);
-				}else if(bb.Length == 3){
-					temp_scene = int.Parse(bb[1]);
-					temp_level = int.Parse(bb[2]);
+				if(parts.Length == 2){
+					temp_scene = int.Parse(parts[1]);
+				}else if(parts.Length == 3){
+					temp_scene = int.Parse(parts[1]);
+					temp_level = int.Parse(parts[2]);
 				}
-				SQLManager.GetInstance().ChangeOPState(bb[0], temp_level, temp_scene, false);
+				SQLManager.GetInstance().ChangeOPState(parts[0], temp_level, temp_scene, false);
 			}
 		}
 	}
@@ -851,21 +850,21 @@ public class baseGuizi : MonoBehaviour {
 			return;
 		}
 		Transform tr = obj as Transform;
-		guiziContl tt = tr.parent.GetComponent<guiziContl>();
-		if(tt!=null){
+		guiziContl controller = tr.parent.GetComponent<guiziContl>();
+		if(controller!=null){
 			if(tr.parent.gameObject.activeSelf == false){
 				return;
 			}
-			Transform tr2 = tr.parent.Find("return");
-			tt.Click(tr2);
+			Transform returnBtn = tr.parent.Find("return");
+			controller.Click(returnBtn);
 		}else{
-			Event_guiziContl tt2 = tr.parent.parent.GetComponent<Event_guiziContl>();
-			if(tt2 != null){
+			Event_guiziContl eventController = tr.parent.parent.GetComponent<Event_guiziContl>();
+			if(eventController != null){
 				if(tr.parent.parent.gameObject.activeSelf == false){
 					return;
 				}
-				Transform tr2 = tr.parent.parent.Find("return");
-				tt2.Click(tr2);
+				Transform returnBtn = tr.parent.parent.Find("return");
+				eventController.Click(returnBtn);
 			}
 		}
 

@@ -80,10 +80,10 @@ public class canOpen_closeGuiziRoot :baseGuizi
             if (The_GuiZiName != string.Empty)
             {
                 SQLManager.GetInstance().ChangeGuiZiState(The_GuiZiName, LevelInGame, sceneInGame, false);
-                Transform go = CallObj.transform.Find("openGuiziRoot/" + The_GuiZiName);
-                if (go != null)
+                Transform guizi = CallObj.transform.Find("openGuiziRoot/" + The_GuiZiName);
+                if (guizi != null)
                 {
-                    go.gameObject.SetActive(false);
+                    guizi.gameObject.SetActive(false);
                 }
             }
 
@@ -100,10 +100,10 @@ public class canOpen_closeGuiziRoot :baseGuizi
             if (The_GuiZiName != string.Empty)
             {
                 SQLManager.GetInstance().ChangeGuiZiState(The_GuiZiName, LevelInGame, sceneInGame, true);
-                Transform go = CallObj.transform.Find("openGuiziRoot/" + The_GuiZiName);
-                if (go != null)
+                Transform guizi = CallObj.transform.Find("openGuiziRoot/" + The_GuiZiName);
+                if (guizi != null)
                 {
-                    go.gameObject.SetActive(true);
+                    guizi.gameObject.SetActive(true);
                 }
             }
 

@@ -144,34 +144,34 @@ public class change_color_9gge : baseGuizi
         // Cells are numbered row-major 1 to 9 on a 3x3 grid: for 5 this toggles 2, 4, 6 and 8; for
         // 3 it toggles 2 and 6 but not 4, because right-edge cells skip +1 and left-edge cells
         // skip -1.
-        int tempint = index - 3;
-        if (tempint > 0 && tempint < 10)
+        int neighbor = index - 3;
+        if (neighbor > 0 && neighbor < 10)
         {
-            changeState("" + tempint);
+            changeState("" + neighbor);
 
         }
-        tempint = index - 1;
+        neighbor = index - 1;
         if (index != 1 && index != 4 && index != 7)
         {
-            if (tempint >= 1 && tempint <= 3 || tempint >= 4 && tempint <= 6 || tempint >= 7 && tempint <= 9)
+            if (neighbor >= 1 && neighbor <= 3 || neighbor >= 4 && neighbor <= 6 || neighbor >= 7 && neighbor <= 9)
             {
-                changeState("" + tempint);
+                changeState("" + neighbor);
             }
            
         }
-        tempint = index + 1;
+        neighbor = index + 1;
         if (index != 3 && index != 6 && index != 9)
         {
-            if (tempint >= 1 && tempint <= 3 || tempint >= 4 && tempint <= 6 || tempint >= 7 && tempint <= 9)
+            if (neighbor >= 1 && neighbor <= 3 || neighbor >= 4 && neighbor <= 6 || neighbor >= 7 && neighbor <= 9)
             {
-                changeState("" + tempint);
+                changeState("" + neighbor);
             }
             
         }
-        tempint = index + 3;
-        if (tempint > 0 && tempint < 10)
+        neighbor = index + 3;
+        if (neighbor > 0 && neighbor < 10)
         {
-            changeState("" + tempint);
+            changeState("" + neighbor);
         }
     }
 }

@@ -14,40 +14,40 @@ public class change_color_g5 : baseGuizi
     private Transform btn9;
     public string Answerstr;
     public string Answerstr1;
-    private string[] st;
-    private string[] st1;
+    private string[] answerCells;
+    private string[] answerCells1;
     private bool isPass = false;
     // Use this for initialization
     void Start ()
     {
         LightRoot = transform.Find("dianLiangRoot");
-        // An empty Answerstr leaves st null, and isOK then throws on the first check, so Answerstr
+        // An empty Answerstr leaves answerCells null, and isOK then throws on the first check, so Answerstr
         // must be set.
         if (Answerstr != string.Empty)
         {
-            st = Answerstr.Split(',');
+            answerCells = Answerstr.Split(',');
         }
         if (Answerstr1 != string.Empty)
         {
-            st1 = Answerstr1.Split(',');
+            answerCells1 = Answerstr1.Split(',');
         }
     }
 
-    public void Click1(GameObject tr)
+    public void Click1(GameObject go)
     {
         if (isPass)
         {
             return;
         }
         audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
-        changeState(tr.name);
+        changeState(go.name);
         check();
     }
 
-    void changeState(string str)
+    void changeState(string cellName)
     {
-        Transform tr_l = LightRoot.Find(str);
-        tr_l.gameObject.SetActive(!tr_l.gameObject.activeSelf);
+        Transform lightCell = LightRoot.Find(cellName);
+        lightCell.gameObject.SetActive(!lightCell.gameObject.activeSelf);
     }
 
     /// <summary>
@@ -60,16 +60,16 @@ public class change_color_g5 : baseGuizi
         {
             if (LightRoot.GetChild(i).gameObject.activeSelf)
             {
-                if (System.Array.IndexOf(st, LightRoot.GetChild(i).name) == -1)
+                if (System.Array.IndexOf(answerCells, LightRoot.GetChild(i).name) == -1)
                 {
                     return false;
                 }
             }
            
         }
-        for (int i = 0; i < st.Length; i++)
+        for (int i = 0; i < answerCells.Length; i++)
         {
-            if (!LightRoot.Find(st[i]).gameObject.activeSelf)
+            if (!LightRoot.Find(answerCells[i]).gameObject.activeSelf)
             {
                 return false;
             }
@@ -85,16 +85,16 @@ public class change_color_g5 : baseGuizi
         {
             if (LightRoot.GetChild(i).gameObject.activeSelf)
             {
-                if (System.Array.IndexOf(st1, LightRoot.GetChild(i).name) == -1)
+                if (System.Array.IndexOf(answerCells1, LightRoot.GetChild(i).name) == -1)
                 {
                     return false;
                 }
             }
 
         }
-        for (int i = 0; i < st1.Length; i++)
+        for (int i = 0; i < answerCells1.Length; i++)
         {
-            if (!LightRoot.Find(st1[i]).gameObject.activeSelf)
+            if (!LightRoot.Find(answerCells1[i]).gameObject.activeSelf)
             {
                 return false;
             }

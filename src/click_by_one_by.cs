@@ -5,14 +5,14 @@ public class click_by_one_by : baseGuizi
     public string Answerstr;
     private string nextNumb;
     private int index;
-    private string[] st;
+    private string[] answers;
 	private bool isOver=false;
 	// Use this for initialization
 	void Start ()
 	{
 	    if (Answerstr != string.Empty)
 	    {
-		    st = Answerstr.Split(',');
+		    answers = Answerstr.Split(',');
 		    index = 0;
 	    }
 	}
@@ -128,9 +128,9 @@ public class click_by_one_by : baseGuizi
     /// </summary>
     bool check(string numb)
     {
-        if (int.Parse(st[index]) == int.Parse(numb))
+        if (int.Parse(answers[index]) == int.Parse(numb))
         {
-            if (index == st.Length - 1)
+            if (index == answers.Length - 1)
             {
                 print(11);
                 if (GetCanOp())

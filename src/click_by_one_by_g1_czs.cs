@@ -27,8 +27,8 @@ public class click_by_one_by_g1_czs : baseGuizi {
 	void Start () {
 		// If the saved key is missing, the default -1 makes this index out of range. A value must
 		// be saved before this panel starts.
-		int seed = PlayerPrefs.GetInt ("rundom_numb", -1);
-		Answerstr = Answerstrs[seed];
+		int answerIndex = PlayerPrefs.GetInt ("rundom_numb", -1);
+		Answerstr = Answerstrs[answerIndex];
 		
 		if (Answerstr != string.Empty)
 		{

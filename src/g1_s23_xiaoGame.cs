@@ -68,26 +68,26 @@ public class g1_s23_xiaoGame : baseGuizi
         audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
 
         // The value stays within 0 to max[index]. A nudge past either end does nothing.
-        int v = curValues[index];
+        int value = curValues[index];
         if (tr == leftBtn)
         {
-            if (v == 0)
+            if (value == 0)
             {
                 return;
             }
-            v--;
+            value--;
         }
         else if (tr == rightBtn)
         {
-            if (v == max[index])
+            if (value == max[index])
             {
                 return;
             }
-            v++;
+            value++;
         }
-        curValues[index] = v;
+        curValues[index] = value;
         // Each step moves the piece 46 units, e.g. start 10 and value 3 gives x = 148.
-        seleTr.DOLocalMoveX(StartPositions[index] + v * 46, 0.2f);
+        seleTr.DOLocalMoveX(StartPositions[index] + value * 46, 0.2f);
 
         check();
     }

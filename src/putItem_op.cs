@@ -77,7 +77,7 @@ public class putItem_op:baseGuizi{
 				if(putFlyAnim)
 				{
 					Transform daoju = obj.transform.Find("daoju");
-					Transform ItemClone = Instantiate(daoju,daoju.position,daoju.rotation,(uiManager.instance.transform)) as Transform;
+					Transform ItemClone = Instantiate(daoju,daoju.position,daoju.rotation,(uiManager.instance.transform));
 					ItemClone.SetParent(transform,false);
 					timerManager.GetInstance().addTimer(0.5f,op11,itemRoot.Find(obj.name));
 					// OnKill also fires when the tween completes, so the clone is destroyed

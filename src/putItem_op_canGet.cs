@@ -38,12 +38,12 @@ public class putItem_op_canGet:baseGuizi{
 		print (strState);
 		// The saved string holds one entry per itemRoot child, "null" for empty slots, e.g.
 		// "key,null,gem"; if the count differs nothing is restored.
-		string[] strs = strState.Split (',');
+		string[] savedSlots = strState.Split (',');
 
 		for (int i = 0; i < itemRoot.childCount; i++) {
-			if(strs.Length == itemRoot.childCount && strs[i] != "null"){
+			if(savedSlots.Length == itemRoot.childCount && savedSlots[i] != "null"){
 				itemRoot.GetChild (i).gameObject.SetActive (true);
-				itemRoot.GetChild (i).Find (strs [i]).gameObject.SetActive (true);
+				itemRoot.GetChild (i).Find (savedSlots [i]).gameObject.SetActive (true);
 			}
 		}
 
@@ -140,15 +140,15 @@ public class putItem_op_canGet:baseGuizi{
 		//拿走道具
 		if(itemContainer.gameObject.activeSelf){
 			//获取道具名
-			Transform itemName = GetItemName(itemContainer);
-			if(itemName == null){
+			Transform item = GetItemName(itemContainer);
+			if(item == null){
 				print ("拾取道具为空！！！");
 				return;
 			}
 
-			gameSceneManager.instance.getItem(itemName,itemName.name);
+			gameSceneManager.instance.getItem(item,item.name);
 			//关闭显示
-			itemName.gameObject.SetActive(false);
+			item.gameObject.SetActive(false);
 			itemContainer.gameObject.SetActive (false);
 			//检车是否完成
 			checkIsOk();

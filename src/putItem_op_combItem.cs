@@ -48,10 +48,10 @@ public class putItem_op_combItem : baseGuizi
         itemRoot = transform.Find("itemRoot");
         click_btn = transform.Find("click");
         NewEventInterface.AddOnEvent(click_btn, Click, "onClick");
-        string[] s = useItems.Split(',');
-        for (int i = 0; i < s.Length; i++)
+        string[] names = useItems.Split(',');
+        for (int i = 0; i < names.Length; i++)
         {
-            useList.Add(s[i]);
+            useList.Add(names[i]);
         }
         // init is set only after this first fill, so OnEnable skips initItem until itemRoot has
         // been found in Start.

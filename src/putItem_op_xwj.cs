@@ -41,9 +41,9 @@ public class putItem_op_xwj: baseGuizi
 		NewEventInterface.AddOnEvent(click_btn,Click,"onClick");
 		// useItems is a comma-separated list of accepted item names; only names in this list react
 		// to a click, anything else falls through to the empty-slot response.
-		string[] ss = useItems.Split (',');
-		for (int i = 0; i < ss.Length; i++) {
-			useList.Add (ss [i]);
+		string[] itemNames = useItems.Split (',');
+		for (int i = 0; i < itemNames.Length; i++) {
+			useList.Add (itemNames [i]);
 		}
 		if (CallObj == null) {
 			Debug.LogWarning ("请添加场景");
@@ -83,7 +83,7 @@ public class putItem_op_xwj: baseGuizi
 				// length must stay equal.
 				if (putFlyAnim) {
 					Transform itemPlyEle = selectOBJ.transform.Find ("daoju");
-					Transform  ItemClone= Instantiate (itemPlyEle, itemPlyEle.position, itemPlyEle.rotation,((MonoBehaviour)uiManager.instance).transform) as Transform;
+					Transform  ItemClone= Instantiate (itemPlyEle, itemPlyEle.position, itemPlyEle.rotation,uiManager.instance.transform);
 					ItemClone.SetParent (transform, false);
 					timerManager.GetInstance ().addTimer (0.5f, op11, itemRoot.Find (selectOBJ.name));
 					// OnKill also fires on completion, so the flying clone is destroyed whether

@@ -10,10 +10,10 @@ public class showIcon : MonoBehaviour {
 		if (checkinfo == string.Empty) {
 			checkinfo="1,13,13";
 		}
-		string[] tmp=checkinfo.Split(',');
-		int a=SQLManager.GetInstance ().GetOverGuiZi (	int.Parse(tmp[0]),int.Parse(tmp[1]),int.Parse(tmp[2]));
+		string[] parts=checkinfo.Split(',');
+		int overState=SQLManager.GetInstance ().GetOverGuiZi (	int.Parse(parts[0]),int.Parse(parts[1]),int.Parse(parts[2]));
 		// The first child is shown only when GetOverGuiZi returns exactly 1.
-		if (a == 1) {
+		if (overState == 1) {
 			transform.GetChild(0).gameObject.SetActive(true);
 		} else {
 			transform.GetChild(0).gameObject.SetActive(false);
