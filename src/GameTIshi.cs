@@ -70,24 +70,24 @@ public class GameTIshi: MonoBehaviour {
 		
 		if (children != null)
 		{
-			int num = 0;
-			foreach (XmlNode cells in children)
+			int rowCount = 0;
+			foreach (XmlNode row in children)
 			{
-				if (cells.Name == "Row")
+				if (row.Name == "Row")
 				{
-					num++;
+					rowCount++;
 					// The first Row is the header line and is skipped.
-					if (num == 1)
+					if (rowCount == 1)
 						continue;
-					if (cells.ChildNodes[0] != null && cells.ChildNodes[0].ChildNodes[0] != null)
+					if (row.ChildNodes[0] != null && row.ChildNodes[0].ChildNodes[0] != null)
 					{
 						// Each row holds three columns: country, id, text (the sheet's order, as
 						// otherInfo reads it); the outer key here is the id and the inner key the
 						// country, as getInfo looks them up.
 						Dictionary<string ,string> taleline=new Dictionary<string,string>();
-						string gameId =cells.ChildNodes[0].ChildNodes[0].InnerText;
-						string contry =cells.ChildNodes[1]?.ChildNodes[0]?.InnerText ?? string.Empty;
-						string infoName =cells.ChildNodes[2]?.ChildNodes[0]?.InnerText ?? string.Empty;
+						string gameId =row.ChildNodes[0].ChildNodes[0].InnerText;
+						string contry =row.ChildNodes[1]?.ChildNodes[0]?.InnerText ?? string.Empty;
+						string infoName =row.ChildNodes[2]?.ChildNodes[0]?.InnerText ?? string.Empty;
 						
 						taleline.Add(gameId,infoName);
 						// The first row with an empty first cell ends parsing; later rows are never read.

@@ -47,10 +47,10 @@ public class WRText : MonoBehaviour {
     {
         DeleteFile(Application.persistentDataPath, "MyData.txt");
 
-        bool one = false;
-        bool two = false;
-        bool three = false;
-        bool four = false;
+        bool done2 = false;
+        bool done3 = false;
+        bool done4 = false;
+        bool done5 = false;
 
         for (int i = 0; i < 7; i++)
         {
@@ -58,28 +58,28 @@ public class WRText : MonoBehaviour {
             {
                 if ((string)infoall[2] == "1")
                 {
-                    one = true;
+                    done2 = true;
                 }
             }
             if (i == 3)
             {
                 if ((string)infoall[3] == "1")
                 {
-                    two = true;
+                    done3 = true;
                 }
             }
             if (i == 4)
             {
                 if ((string)infoall[4] == "1")
                 {
-                    three = true;
+                    done4 = true;
                 }
             }
             if (i == 5)
             {
                 if ((string)infoall[5] == "1")
                 {
-                    four = true;
+                    done5 = true;
                 }
             }
 
@@ -92,7 +92,7 @@ public class WRText : MonoBehaviour {
             }
             if (i == 6)
             {
-                if (one && two && three && four)
+                if (done2 && done3 && done4 && done5)
                 {
                     CreateFile(Application.persistentDataPath, "MyData.txt", "1");
 
@@ -122,14 +122,14 @@ public class WRText : MonoBehaviour {
     void CreateFile(string path, string name, string info)
     {
         StreamWriter sw;
-        FileInfo t = new FileInfo(path + "//" + name);
-        if (!t.Exists)
+        FileInfo fileInfo = new FileInfo(path + "//" + name);
+        if (!fileInfo.Exists)
         {
-            sw = t.CreateText();
+            sw = fileInfo.CreateText();
         }
         else
         {
-            sw = t.AppendText();
+            sw = fileInfo.AppendText();
         }
         sw.WriteLine(info);
         sw.Close();

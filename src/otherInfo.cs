@@ -83,28 +83,28 @@ public class otherInfo : MonoBehaviour
                     if (node.ChildNodes[0] != null && node.ChildNodes[0].ChildNodes[0] != null)
                     {
                         Dictionary<string, string> dc = new Dictionary<string, string>();
-                        string key1 = node.ChildNodes[0].ChildNodes[0].InnerText;
-                        string key2 = node.ChildNodes[1]?.ChildNodes[0]?.InnerText ?? string.Empty;
+                        string country = node.ChildNodes[0].ChildNodes[0].InnerText;
+                        string id = node.ChildNodes[1]?.ChildNodes[0]?.InnerText ?? string.Empty;
                         string value = node.ChildNodes[2]?.ChildNodes[0]?.InnerText ?? string.Empty;
 
-                        dc.Add(key1, value);
+                        dc.Add(country, value);
 
-                        if (key1 == string.Empty)
+                        if (country == string.Empty)
                             return;
 
-                        if (!langhuageDire.ContainsKey(key2))
+                        if (!langhuageDire.ContainsKey(id))
                         {
-                            langhuageDire.Add(key2, dc);
+                            langhuageDire.Add(id, dc);
                         }
                         else
                         {
-                            if (!langhuageDire[key2].ContainsKey(key1))
+                            if (!langhuageDire[id].ContainsKey(country))
                             {
-                                langhuageDire[key2].Add(key1, value);
+                                langhuageDire[id].Add(country, value);
                             }
                             else
                             {
-                                langhuageDire[key2][key1] = value;
+                                langhuageDire[id][country] = value;
                             }
 
                         }

@@ -22,23 +22,23 @@ public class readItemData : MonoBehaviour {
         {
             return string.Empty;
         }
-        int data=0;
+        int languageIndex=0;
         SystemLanguage language = Application.systemLanguage;
         if (language == SystemLanguage.Chinese||
             language == SystemLanguage.ChineseSimplified||
             language == SystemLanguage.ChineseTraditional)
         {
-            data = 0;
+            languageIndex = 0;
         }
         else if (language == SystemLanguage.Japanese)
         {
-            data = 2;
+            languageIndex = 2;
         }
         else
         {
-            data = 1;
+            languageIndex = 1;
         }
-        return langhuageDire[itemID][data];
+        return langhuageDire[itemID][languageIndex];
     }
 
     void newRead() {
@@ -56,13 +56,13 @@ public class readItemData : MonoBehaviour {
         }
         if (idNode != null)
         {
-            int num = 0;
+            int rowCount = 0;
             foreach (XmlNode item in idNode)
             {
                 if (item.Name == "Row")
                 {
-                    num++;
-                    if (num == 1)
+                    rowCount++;
+                    if (rowCount == 1)
                     {
                         continue;
                     }

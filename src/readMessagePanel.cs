@@ -158,11 +158,11 @@ public class readMessagePanel : MonoBehaviour {
         {
             length -= 5;
         }
-        float dd = length * speed;
+        float duration = length * speed;
         talkText.text = string.Empty;
         nextBtn.gameObject.SetActive(false);
         if (ter != null) { ter.Kill(false); }
-        ter = talkText.DOText(talks[1], dd).OnKill(showNextButton);
+        ter = talkText.DOText(talks[1], duration).OnKill(showNextButton);
     }
 
     void showNextButton() {

@@ -92,9 +92,9 @@ public class readSeleInfoPanel : MonoBehaviour {
     void showSeleData() {
         foreach (string item in talkList)
         {
-            string[] tmp=item.Split(new char[]{ '|' });
-            OverTalkID.Add(tmp[0]);
-            ShowText.Add(tmp[1]);
+            string[] parts=item.Split(new char[]{ '|' });
+            OverTalkID.Add(parts[0]);
+            ShowText.Add(parts[1]);
         }
         talkText_A.text=1+": "+ShowText[0].ToString();
         talkText_B.text = 2 + ": " +ShowText[1].ToString();
