@@ -2,23 +2,23 @@ using UnityEngine;
 using UnityEngine.UI;
 public class Event_phone : MonoBehaviour {
     Transform return_btn;
-    Text te;
+    Text infoText;
     // Use this for initialization
     void Start () {
         return_btn = transform.Find("return");
-        te = transform.Find("info").GetComponent<Text>();
+        infoText = transform.Find("info").GetComponent<Text>();
         EventInterface.AddOnEvent(return_btn.gameObject, gameObject, "Click", "onClick");
-        SystemLanguage s = Application.systemLanguage;
-        if (s == SystemLanguage.ChineseSimplified || s == SystemLanguage.ChineseTraditional || s == SystemLanguage.Chinese) {
-            te.text = "我需要电脑里的一个文件，通过电子邮件发给我，作为回报，我会告诉你开门密码";
+        SystemLanguage language = Application.systemLanguage;
+        if (language == SystemLanguage.ChineseSimplified || language == SystemLanguage.ChineseTraditional || language == SystemLanguage.Chinese) {
+            infoText.text = "我需要电脑里的一个文件，通过电子邮件发给我，作为回报，我会告诉你开门密码";
         }
-        else if(s == SystemLanguage.Japanese)
+        else if(language == SystemLanguage.Japanese)
         {
-          te.text = "私はパソコンの中の1つのファイル、電子メール送ってくれて、見返りとして、私はあなたに教えてドアのパスワード";
+          infoText.text = "私はパソコンの中の1つのファイル、電子メール送ってくれて、見返りとして、私はあなたに教えてドアのパスワード";
         }
         else
         {
-          te.text = "I need a file on the computer and send it to me via email. In return, I'll tell you the password";
+          infoText.text = "I need a file on the computer and send it to me via email. In return, I'll tell you the password";
         }
     }
 

@@ -60,7 +60,7 @@ public class GameManager : MonoBehaviour {
     //定时显示网络无连接
     int NetTimeId;
     //显示购买提示
-    int showTime;
+    int showBuyTipCount;
     //显示更新事件的次数
     int showUpdataCount;
     //记录购买了那几页提示
@@ -386,9 +386,9 @@ public class GameManager : MonoBehaviour {
         }
         // The buy-tip panel opens at most twice per instance and never while one is already open.
         // It does not open at all once level 1 is fully bought.
-        if (BuyTip == null && showTime < 2)
+        if (BuyTip == null && showBuyTipCount < 2)
         {
-            showTime++;
+            showBuyTipCount++;
             BuyTip = PanelManager.GetInstance().LoadOther("Prefabs/public/BuyTip", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
         }
     }

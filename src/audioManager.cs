@@ -38,9 +38,9 @@ public class audioManager : MonoBehaviour
         return PlayerPrefs.GetFloat(isMusic ? "musicVolume" : "effectVolume", 1);
     }
 
-    public void SetVolume(float v, bool isMusic)
+    public void SetVolume(float volume, bool isMusic)
     {
-        PlayerPrefs.SetFloat(isMusic ? "musicVolume" : "effectVolume", v);
-        (isMusic ? music : effect).volume = v;
+        PlayerPrefs.SetFloat(isMusic ? "musicVolume" : "effectVolume", volume);
+        (isMusic ? music : effect).volume = volume;
     }
 }

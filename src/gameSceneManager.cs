@@ -53,12 +53,12 @@ public class gameSceneManager : MonoBehaviour
                 });
         }
         // Rebuilds the inventory bar from the stored inventory; empty names are skipped.
-        ArrayList itemss = SQLManager.GetInstance().GetInventory();
-        for (int i = 0; i < itemss.Count; i++)
+        ArrayList inventory = SQLManager.GetInstance().GetInventory();
+        for (int i = 0; i < inventory.Count; i++)
         {
-            if ((string)itemss[i] != string.Empty)
+            if ((string)inventory[i] != string.Empty)
             {
-                uiManager.instance.initAddItem((string)itemss[i]);
+                uiManager.instance.initAddItem((string)inventory[i]);
             }
         }
         //显示核心的默认view
@@ -167,9 +167,9 @@ public class gameSceneManager : MonoBehaviour
     public GameObject showPanel(string panelName, bool heidLastPanel = true, bool aotodestory = true)
     {
         //根据用户上次的选择设定scene1加载那个Panel，比如加载出gaizi3_1，还是gaizi3_2
-        string name = "game" + GameManager.cur_level + "/scene/";
+        string folder = "game" + GameManager.cur_level + "/scene/";
         // The panel path is "game<level>/scene/"; the name first goes through the variant table.
-        return PanelManager.GetInstance().Load(name, changeName(panelName), heidLastPanel, aotodestory);
+        return PanelManager.GetInstance().Load(folder, changeName(panelName), heidLastPanel, aotodestory);
     }
     public void lastPanel(bool showInit = false, bool dele = false)
     {

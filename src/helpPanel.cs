@@ -120,12 +120,12 @@ public class helpPanel : MonoBehaviour
     public void Click(GameObject go)
     {
         audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
-        Transform block = go.transform;
-        if (block == return_btn)
+        Transform tr = go.transform;
+        if (tr == return_btn)
         {
             Destroy(gameObject);
         }
-        else if (block == FreeGoldBtn)
+        else if (tr == FreeGoldBtn)
         {
             if (!GameManager.has_ADS)
             {
@@ -134,7 +134,7 @@ public class helpPanel : MonoBehaviour
             }
             GameManager.GetInstance().showSDPanel();
         }
-        else if (block == lastBtn)
+        else if (tr == lastBtn)
         {
             // cur_page changes only after showPage succeeds; otherwise the current page is drawn
             // again.
@@ -152,7 +152,7 @@ public class helpPanel : MonoBehaviour
             }
             initPage(cur_level, cur_page);
         }
-        else if (block == next_btn)
+        else if (tr == next_btn)
         {
             // Moving forward may spend a hint credit through showPage.
             if (showPage(cur_page + 1))
@@ -234,14 +234,14 @@ public class helpPanel : MonoBehaviour
     {
         // The page counter shows "page/maxPag", e.g. "2/5".
         jdRoot.GetChild(0).GetComponent<Text>().text = page + "/" + maxPag;
-        Sprite texture = Resources.Load("help/" + level + "/" + page, typeof(Sprite)) as Sprite;
+        Sprite sprite = Resources.Load("help/" + level + "/" + page, typeof(Sprite)) as Sprite;
         // A missing sprite leaves the old image and text unchanged.
-        if (texture == null)
+        if (sprite == null)
         {
             print("没有找到资源");
             return;
         }
-        item1.GetComponent<Image>().sprite = texture;
+        item1.GetComponent<Image>().sprite = sprite;
         item1.gameObject.SetActive(true);
         pageInfoText.text = readTipData.getInfo(level, page);
     }

@@ -85,12 +85,12 @@ public class helpPanel_buy : MonoBehaviour
     public void Click(GameObject go)
     {
         audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
-        Transform block = go.transform;
-        if (block == return_btn)
+        Transform tr = go.transform;
+        if (tr == return_btn)
         {
             Destroy(gameObject);
         }
-        else if (block == FreeGoldBtn)
+        else if (tr == FreeGoldBtn)
         {
             if (!GameManager.has_ADS)
             {
@@ -99,7 +99,7 @@ public class helpPanel_buy : MonoBehaviour
             }
             GameManager.GetInstance().showSDPanel();
         }
-        else if (block == lastBtn)
+        else if (tr == lastBtn)
         {
             if (showPage(cur_page - 1))
             {
@@ -116,7 +116,7 @@ public class helpPanel_buy : MonoBehaviour
             }
             initPage(cur_level, cur_page);
         }
-        else if (block == next_btn)
+        else if (tr == next_btn)
         {
             if (showPage(cur_page + 1))
             {
@@ -157,15 +157,15 @@ public class helpPanel_buy : MonoBehaviour
         jdRoot.GetChild(0).GetComponent<Text>().text = page + "/" + maxPag;
         // Page n maps to the n-th bought hint number, e.g. a list of [2, 5] makes page 2 show help
         // image 5. The page must be between 1 and maxPag.
-        int MResIdx = GameManager.GetInstance().buyPageCount[page - 1];
-        Sprite texture = Resources.Load("help/" + level + "/" + MResIdx, typeof(Sprite)) as Sprite;
-        if (texture == null)
+        int helpImageIndex = GameManager.GetInstance().buyPageCount[page - 1];
+        Sprite sprite = Resources.Load("help/" + level + "/" + helpImageIndex, typeof(Sprite)) as Sprite;
+        if (sprite == null)
         {
             print("没有找到资源");
             return;
         }
-        item1.GetComponent<Image>().sprite = texture;
+        item1.GetComponent<Image>().sprite = sprite;
         item1.gameObject.SetActive(true);
-        pageInfoText.text = readTipData.getInfo(level, MResIdx);
+        pageInfoText.text = readTipData.getInfo(level, helpImageIndex);
     }
 }

@@ -106,12 +106,12 @@ public class homePanel : MonoBehaviour {
 	{
 		string itemInfo=GameInfoDataManager.GetInstance().GetAllDontDestoryInventory();
 		print (itemInfo);
-		string[] tmps=itemInfo.Split(',');
-		for(int i=0;i<tmps.Length;i++)
+		string[] itemNames=itemInfo.Split(',');
+		for(int i=0;i<itemNames.Length;i++)
 		{
-			if(tmps[i]!=string.Empty)
+			if(itemNames[i]!=string.Empty)
 			{
-				uiManager.instance.initAddItem(tmps[i]);
+				uiManager.instance.initAddItem(itemNames[i]);
 			}
 		}
 	}

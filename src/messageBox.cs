@@ -20,7 +20,6 @@ public class messageBox : MonoBehaviour
 
         EventInterface.AddOnEvent(shop_btn.gameObject, gameObject, "onClick", "onClick");
         EventInterface.AddOnEvent(close_btn1.gameObject, gameObject, "onClick", "onClick");
-        string m = string.Empty;
         message.text = otherInfo.getInfo(27);
     }
     public void onClick(GameObject go)

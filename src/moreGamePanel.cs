@@ -31,17 +31,16 @@ public class moreGamePanel : MonoBehaviour {
 	{
 		// The array is indexed by icon id rather than by position, so ids must lie from 0 to
 		// Count+1. For example, with 3 icons, ids 1 to 4 fit in 5 slots.
-		int[] arr = new int[MoreGameManager.GetInstance().iconInfo.Count+2];
-		int i = 0;
+		int[] iconIds = new int[MoreGameManager.GetInstance().iconInfo.Count+2];
 		foreach(int id in MoreGameManager.GetInstance().iconInfo.Keys)
 		{
-            arr[id] = id;
+            iconIds[id] = id;
 		}
 
-		for(int x=0;x<arr.Length;x++)
+		for(int x=0;x<iconIds.Length;x++)
 		{
 			// A zero slot means no icon has that id, so id 0 can never be listed.
-			if(arr[x] ==0)
+			if(iconIds[x] ==0)
 				continue;
 			Transform item = Instantiate<Transform>(itemClone);
 			item.Find("Image/goto/Text").GetComponent<Text>().text = otherInfo.getInfo(13);

@@ -13,10 +13,10 @@ public class noNetPanel : MonoBehaviour {
         closeGame_btn = root.Find("leaveGame");
         root.DOScale(new Vector3(1, 1, 1), 0.4f).SetEase(Ease.OutBack);
 		NewEventInterface.AddOnEvent(closeGame_btn, Click, "onClick");
-		((Text)root.Find("taitl").GetComponent<Text>()).text = otherInfo.getInfo(14);
-		((Text)root.Find("miaoshu").GetComponent<Text>()).text = otherInfo.getInfo(15);
-		((Text)root.Find("121").GetComponent<Text>()).text = otherInfo.getInfo(16);
-		((Text)root.Find("leaveGame/Text").GetComponent<Text>()).text = otherInfo.getInfo(17);
+		root.Find("taitl").GetComponent<Text>().text = otherInfo.getInfo(14);
+		root.Find("miaoshu").GetComponent<Text>().text = otherInfo.getInfo(15);
+		root.Find("121").GetComponent<Text>().text = otherInfo.getInfo(16);
+		root.Find("leaveGame/Text").GetComponent<Text>().text = otherInfo.getInfo(17);
 
 	}
 

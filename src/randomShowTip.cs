@@ -7,10 +7,10 @@ public class randomShowTip : MonoBehaviour {
         {
             items[i].gameObject.SetActive(false);
         }
-        int data = Random.Range(0,items.Length);
-        if (data >= 0 && data < items.Length)
+        int index = Random.Range(0,items.Length);
+        if (index >= 0 && index < items.Length)
         {
-            items[data].gameObject.SetActive(true);
+            items[index].gameObject.SetActive(true);
         }
 
 	}

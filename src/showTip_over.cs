@@ -7,8 +7,8 @@ public class showTip_over : MonoBehaviour {
 		NewEventInterface.AddOnEvent(gotohome,click,"onClick");
 		// The displayed number is the stored "deadTimer" value plus 1000, so a stored 25 shows as
 		// 1025.
-		int a = PlayerPrefs.GetInt("deadTimer",0);
-		transform.Find ("Text").GetComponent<Text>().text=(1000+a)+string.Empty;
+		int deadTimer = PlayerPrefs.GetInt("deadTimer",0);
+		transform.Find ("Text").GetComponent<Text>().text=(1000+deadTimer)+string.Empty;
 		// The home button appears 4 seconds after each enable.
 		timerManager.GetInstance ().addTimer (4f,delegate(int id,object obj) {
 			gotohome.gameObject.SetActive(true);		

@@ -124,29 +124,29 @@ public class storePanel1 : MonoBehaviour
 		{
 			NewEventInterface.AddOnEvent(firstPayBtn, onClick, "ButtononClick");
 		}
-        string price5 = string.Empty;
-        string price1 = string.Empty;
-        string price2 = string.Empty;
-        string price4 = string.Empty;
         string price3 = string.Empty;
+        string price2 = string.Empty;
+        string price1 = string.Empty;
+        string price4 = string.Empty;
+        string price5 = string.Empty;
 
 		// Prices stay empty until the store reports ready. Only three product ids are queried, so
 		// priceText2 and priceText3 always show empty text.
 		if (GameManager.storeInitOk) {
 
             var pay = GameManager.payManager;
-            price2 = pay.GetPrice("3");
+            price1 = pay.GetPrice("3");
             price4 = pay.GetPrice("1");
-            price3 = pay.GetPrice("kbyl_ads");
+            price5 = pay.GetPrice("kbyl_ads");
 		}
 
 		// The buttons are wired crosswise: row 1 shows product "3", which is the one goldBtn1
 		// buys. Row 4 shows "1" and row 5 shows the ads product.
-		priceText1.text = price2;
-		priceText2.text = price1;
-		priceText3.text = price5;
+		priceText1.text = price1;
+		priceText2.text = price2;
+		priceText3.text = price3;
 		priceText4.text = price4;
-        priceText5.text = price3;
+        priceText5.text = price5;
 
         detil1.text = otherInfo.getInfo(400);
         detil2.text = otherInfo.getInfo(401);

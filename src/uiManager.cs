@@ -3,7 +3,6 @@ using System.Collections;
 using DG.Tweening;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using System.Collections.Generic;
 using System;
 public class uiManager : MonoBehaviour {
 //基础 UI 组件
@@ -593,13 +592,13 @@ public class uiManager : MonoBehaviour {
         if (name == "g5_tuzi_LookItem") {
             closePanel(showOBJ7);
             if (showOBJ7 == null || !showOBJ7.gameObject.activeSelf) {
-                showOBJ7 = PanelManager.GetInstance().Load("ComonPanel/","Event_g5_tuzi_LookItem",false) as GameObject;
+                showOBJ7 = PanelManager.GetInstance().Load("ComonPanel/","Event_g5_tuzi_LookItem",false);
             }
             return;
         }
         closePanel(showOBJ6);
         if (showOBJ6 == null || !showOBJ6.gameObject.activeSelf) {
-            showOBJ6 = PanelManager.GetInstance().Load("","Event_Look",false) as GameObject;
+            showOBJ6 = PanelManager.GetInstance().Load("","Event_Look",false);
         }
         showOBJ6.SendMessage("show");
     }
@@ -615,7 +614,7 @@ public class uiManager : MonoBehaviour {
         if (name.Contains("_zhi") && !name.Contains("g1_bolipian")) {
             closePanel(zhiOBJ);
             if (zhiOBJ == null || !zhiOBJ.gameObject.activeSelf) {
-                zhiOBJ = PanelManager.GetInstance().Load("","Event_zhi",false) as GameObject;
+                zhiOBJ = PanelManager.GetInstance().Load("","Event_zhi",false);
             }
             zhiOBJ.SendMessage("show");
             return;

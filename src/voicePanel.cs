@@ -54,13 +54,13 @@ public class voicePanel : MonoBehaviour
         Transform tr = go.transform;
         if (tr == slider_mainVoice)
         {
-            float i =slider_mainVoice.gameObject.GetComponent<Slider>().value;
-            audioManager.GetInstance().SetVolume(i,true);
+            float volume =slider_mainVoice.gameObject.GetComponent<Slider>().value;
+            audioManager.GetInstance().SetVolume(volume,true);
         }
         else if (tr == effect_voice)
         {
-            float i = effect_voice.gameObject.GetComponent<Slider>().value;
-            audioManager.GetInstance().SetVolume(i, false);
+            float volume = effect_voice.gameObject.GetComponent<Slider>().value;
+            audioManager.GetInstance().SetVolume(volume, false);
         }
     }
    
