@@ -330,7 +330,7 @@ public class GameManager : MonoBehaviour {
     void showInChina()
     {
         //显示国区信息
-        GameObject panel = PanelManager.GetInstance().LoadOther("Prefabs/public/gotoChina", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+        PanelManager.GetInstance().LoadOther("Prefabs/public/gotoChina", GameObject.Find("Canvas_ui/Root").transform);
     }
     bool checkInChina()
     {
@@ -806,7 +806,7 @@ public class GameManager : MonoBehaviour {
     }
     public void showStore()
     {
-        GameObject panel = PanelManager.GetInstance().LoadOther("Prefabs/public/storePanel", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+        PanelManager.GetInstance().LoadOther("Prefabs/public/storePanel", GameObject.Find("Canvas_ui/Root").transform);
     }
     public void BuyProduct(string productName)
     {
@@ -1029,7 +1029,7 @@ public class GameManager : MonoBehaviour {
     public void showUpdataSJ()
     {
         showUpdataCount++;
-        GameObject panel = PanelManager.GetInstance().LoadOther("Prefabs/public/UpdataSJ", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+        PanelManager.GetInstance().LoadOther("Prefabs/public/UpdataSJ", GameObject.Find("Canvas_ui/Root").transform);
         //每显示两次播放一次视频
         if (showUpdataCount == 2)
         {
@@ -1039,7 +1039,7 @@ public class GameManager : MonoBehaviour {
     }
     public void showSelep(int id, float time)
     {
-        GameObject panel = PanelManager.GetInstance().LoadOther("Prefabs/public/sleepPanel", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+        PanelManager.GetInstance().LoadOther("Prefabs/public/sleepPanel", GameObject.Find("Canvas_ui/Root").transform);
         timerManager.GetInstance().addTimer(time, showTipOBJ, id);
     }
     void showTipOBJ(int id, System.Object obj)
@@ -1138,7 +1138,7 @@ public class GameManager : MonoBehaviour {
         PlayerPrefs.SetInt("deadTimer", cur_time);
         //显示UIImage
 
-        GameObject panel = PanelManager.GetInstance().LoadOther("Prefabs/public/deadheiping", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+        PanelManager.GetInstance().LoadOther("Prefabs/public/deadheiping", GameObject.Find("Canvas_ui/Root").transform);
         // The timers are relative to this call. The scene reloads at 2 seconds and dialogue 6
         // starts at 4 seconds, after the death screen.
         timerManager.GetInstance().addTimer(2f, (id, obj) =>
