@@ -39,13 +39,11 @@ public class shopPanel : MonoBehaviour {
 		EventInterface.AddOnEvent(btn2.gameObject, this.gameObject, "onClick", "onClick");
 		EventInterface.AddOnEvent(btn3.gameObject, this.gameObject, "onClick", "onClick");
 		EventInterface.AddOnEvent(close_btn1.gameObject, this.gameObject, "onClick", "onClick");
-		string price1 = string.Empty;
 		string price2 = string.Empty;
+		string price1 = string.Empty;
 		string price3 = string.Empty;
-		// priceText1 gets price2 and priceText2 gets price1; since all three strings are empty, the swap
-		// has no visible effect.
-		priceText1.text = price2;
-		priceText2.text = price1;
+		priceText1.text = price1;
+		priceText2.text = price2;
 		priceText3.text = price3;
 		detil1.text = otherInfo.getInfo(2);
 		detil2.text = otherInfo.getInfo(3);
