@@ -41,9 +41,9 @@ public class putItem_op_xwj: baseGuizi
 		NewEventInterface.AddOnEvent(click_btn,Click,"onClick");
 		// useItems is a comma-separated list of accepted item names; only names in this list react
 		// to a click, anything else falls through to the empty-slot response.
-		string[] itemNames = useItems.Split (',');
-		for (int i = 0; i < itemNames.Length; i++) {
-			useList.Add (itemNames [i]);
+		string[] names = useItems.Split (',');
+		for (int i = 0; i < names.Length; i++) {
+			useList.Add (names [i]);
 		}
 		if (CallObj == null) {
 			Debug.LogWarning ("请添加场景");
